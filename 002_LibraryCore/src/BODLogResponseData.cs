@@ -1,0 +1,35 @@
+namespace Library.Core
+{
+	/// <summary>
+	/// Always takes the first 7 tokens as the log header and passes the rest to BODMeasRespData.
+	/// </summary>
+	public class BODLogResponseData : BODMeasRespData
+	{
+		public const int CH3_BOD_LOG_RESPONSE_ID = 258;
+
+		public BODLogResponseData(string[] tokens, int id)
+			: base(Parser.SubArray(tokens, 7, tokens.Length - 1), id)
+		{
+			// The base constructor has already run. A short reply sets errResponse and records the
+			// raw tokens in errorWarning.
+			if (tokens.Length < 7)
+			{
+				errResponse = true;
+				for (int i = 0; i < tokens.Length; i++)
+				{
+					errorWarning = errorWarning + " " + tokens[i];
+				}
+			}
+			else
+			{
+				m_BODMeasData.m_strCompany = tokens[0];
+				m_BODMeasData.m_strModel = tokens[1];
+				m_BODMeasData.m_strSerialNo = tokens[2];
+				m_BODMeasData.m_strRevision = tokens[3];
+				m_BODMeasData.m_strUserId = tokens[4];
+				m_BODMeasData.m_strDate = tokens[5];
+				m_BODMeasData.m_strTime = tokens[6];
+			}
+		}
+	}
+}
