@@ -700,6 +700,97 @@ namespace TelveNix
             }
         }
 
+        public void UpdateOnlineData_pH_Ch1(pHMeasData data)
+        {
+            AddReading(1, (int)eDATA_MODE.mode_pH, delegate { AddListItem_pH_Ch1(data); });
+        }
+
+        public void UpdateOnlineData_mV_Ch1(mVMeasData data)
+        {
+            AddReading(1, (int)eDATA_MODE.mode_mV, delegate { AddListItem_mV_Ch1(data); });
+        }
+
+        public void UpdateOnlineData_ION_Ch1(IonMeasData data)
+        {
+            AddReading(1, (int)eDATA_MODE.mode_ION, delegate { AddListItem_ION_Ch1(data); });
+        }
+
+        public void UpdateOnlineData_pH_Ch2(pHMeasData data)
+        {
+            AddReading(2, (int)eDATA_MODE.mode_pH, delegate { AddListItem_pH_Ch2(data); });
+        }
+
+        public void UpdateOnlineData_mV_Ch2(mVMeasData data)
+        {
+            AddReading(2, (int)eDATA_MODE.mode_mV, delegate { AddListItem_mV_Ch2(data); });
+        }
+
+        public void UpdateOnlineData_ION_Ch2(IonMeasData data)
+        {
+            AddReading(2, (int)eDATA_MODE.mode_ION, delegate { AddListItem_ION_Ch2(data); });
+        }
+
+        public void UpdateOnlineData_DO_Ch3(DOMeasData data)
+        {
+            AddReading(3, (int)eDATA_MODE_CH3.mode_DO, delegate { AddListItem_DO_Ch3(data); });
+        }
+
+        public void UpdateOnlineData_BOD_Ch3(BODMeasData data)
+        {
+            AddReading(3, (int)eDATA_MODE_CH3.mode_BOD, delegate { AddListItem_BOD_Ch3(data); });
+        }
+
+        public void UpdateOnlineData_OUR_Ch3(OURMeasData data)
+        {
+            AddReading(3, (int)eDATA_MODE_CH3.mode_OUR, delegate { AddListItem_OUR_Ch3(data); });
+        }
+
+        public void UpdateOnlineData_SOUR_Ch3(SOURMeasData data)
+        {
+            AddReading(3, (int)eDATA_MODE_CH3.mode_SOUR, delegate { AddListItem_SOUR_Ch3(data); });
+        }
+
+        public void UpdateOnlineData_COND_Ch4(CondMeasData data)
+        {
+            AddReading(4, (int)eDATA_MODE_CH4.mode_COND, delegate { AddListItem_Cond_Ch4(data); });
+        }
+
+        public void UpdateOnlineData_RES_Ch4(ResistMeasData data)
+        {
+            AddReading(4, (int)eDATA_MODE_CH4.mode_RES, delegate { AddListItem_Res_Ch4(data); });
+        }
+
+        public void UpdateOnlineData_TDS_Ch4(TDSMeasData data)
+        {
+            AddReading(4, (int)eDATA_MODE_CH4.mode_TDS, delegate { AddListItem_TDS_Ch4(data); });
+        }
+
+        public void UpdateOnlineData_SAL_Ch4(SalinityMeasData data)
+        {
+            AddReading(4, (int)eDATA_MODE_CH4.mode_SAL, delegate { AddListItem_Sal_Ch4(data); });
+        }
+
+        /// <summary>
+        /// Called from the receive thread. While EnableUpdate is on, the reading is added on the
+        /// UI thread, and while data logging is on the row it made is saved as well.
+        /// </summary>
+        private void AddReading(int nCh, int nMode, MethodInvoker addListItem)
+        {
+            if (!bEnableUpdate || !IsHandleCreated)
+                return;
+
+            BeginInvoke((MethodInvoker)delegate
+            {
+                ListView listview = GetListView(nCh, nMode);
+                int count = listview.Items.Count;
+                addListItem();
+                if (GlobalData.EnableDataLogging && listview.Items.Count > count)
+                {
+                    FileManager.SaveOnlineData(nCh, nMode, listview.Items[listview.Items.Count - 1]);
+                }
+            });
+        }
+
         /// <summary>
         /// Records the model and empties all fourteen tables. Every logged row is dropped, along
         /// with the reading objects held in their Tag. Visibility is left as it was, and the

@@ -25,5 +25,15 @@ namespace Library.Core
         {
             return responseId;
         }
+
+        public bool IsErrorResponse()
+        {
+            return errResponse;
+        }
+
+        public string GetErrorWarning()
+        {
+            return errorWarning;
+        }
     }
 }

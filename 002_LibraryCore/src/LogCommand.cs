@@ -900,6 +900,14 @@ namespace Library.Core
             NONE = 0,
             DATA_NOT_AVAILABLE_ERROR,
             METER_DISCONNECTED,
+            /// <summary>
+            /// A connected meter stopped answering.
+            /// </summary>
+            ERR_COMM_FAIL,
+            /// <summary>
+            /// The port could not be opened or written.
+            /// </summary>
+            ERR_INTERNAL,
         }
 
         public ErrorCode Error

@@ -185,6 +185,31 @@ namespace Library.Core
             // GETLOG replies on the same newLine string.
             comPort.NewLine = newLine;
             comPort.DataReceived += new SerialDataReceivedEventHandler(comPort_DataReceived);
+
+            // Mono's SerialPort never raises DataReceived on Linux, so there a background loop
+            // calls the handler while bytes wait.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                Thread receiveLoop = new Thread(() =>
+                {
+                    while (true)
+                    {
+                        try
+                        {
+                            if (comPort.IsOpen && comPort.BytesToRead > 0)
+                                comPort_DataReceived(comPort, null);
+                            else
+                                Thread.Sleep(10);
+                        }
+                        catch (Exception)
+                        {
+                            Thread.Sleep(10);
+                        }
+                    }
+                });
+                receiveLoop.IsBackground = true;
+                receiveLoop.Start();
+            }
         }
 
         ~RS232CommunicationChannel()
