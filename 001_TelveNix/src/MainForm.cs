@@ -159,6 +159,7 @@ namespace TelveNix
             // The online data rate and the update rate start equal, both taken from the same saved
             // value. At startup every packet is therefore shown.
             Library.Core.GlobalData.OnlineDataRateToUse = SysDB.SelUpdateRate;
+            Library.Core.GlobalData.OnlineDataRateToUseOrg = SysDB.SelUpdateRate;
             Library.Core.GlobalData.EnableDataLogging = true;
             comSettingDialog = new CommunicationSettings();
 
@@ -2055,6 +2056,7 @@ namespace TelveNix
                     System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
                     BUTTON_START_STOP.Image = ((System.Drawing.Image)(resources.GetObject("BUTTON_START_STOP.Image")));
                     GlobalData.EnableDataLogging = false;
+                    GlobalData.IsDataLoggingPause = true;
 
                 }
                 else

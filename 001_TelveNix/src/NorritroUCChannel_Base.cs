@@ -781,14 +781,39 @@ namespace TelveNix
 
             BeginInvoke((MethodInvoker)delegate
             {
-                ListView listview = GetListView(nCh, nMode);
-                int count = listview.Items.Count;
-                addListItem();
-                if (GlobalData.EnableDataLogging && listview.Items.Count > count)
+                ListViewItem row = AddRow(nCh, nMode, addListItem);
+                if (GlobalData.EnableDataLogging && row != null)
                 {
-                    FileManager.SaveOnlineData(nCh, nMode, listview.Items[listview.Items.Count - 1]);
+                    FileManager.SaveOnlineData(nCh, nMode, row);
                 }
             });
+        }
+
+        /// <summary>
+        /// Runs one of the AddListItem methods on the channel's table between BeginUpdate and
+        /// EndUpdate. Mono's ListView draws the new selected row before it lays it out, past the
+        /// end of its layout once the table passes 16 rows; while updating it does not draw.
+        /// Returns the new row, or null when none was added.
+        /// </summary>
+        public ListViewItem AddRow(int nCh, int nMode, MethodInvoker addListItem)
+        {
+            ListView listview = GetListView(nCh, nMode);
+            int count = listview.Items.Count;
+            listview.BeginUpdate();
+            try
+            {
+                addListItem();
+            }
+            finally
+            {
+                listview.EndUpdate();
+            }
+            if (listview.Items.Count == count)
+                return null;
+
+            ListViewItem row = listview.Items[listview.Items.Count - 1];
+            row.EnsureVisible();
+            return row;
         }
 
         /// <summary>

@@ -29,6 +29,8 @@ namespace TelveNix
         private Panel graphPanel;
         private bool calReport;
         private string logParameter = "";
+        private int logChannel = 1;
+        private int logMode = 1;
         private ReportHandler reportHandler;
 
         public NorritroUCReport()
@@ -162,13 +164,13 @@ namespace TelveNix
             else
             {
                 string[] choice = comboSelection.Text.Split(' ');
-                int nCh = int.Parse(choice[0].Substring(2));
+                logChannel = int.Parse(choice[0].Substring(2));
                 logParameter = choice[1];
-                int nMode = Array.IndexOf(NorritroUCChannel_Single.ModeNames[nCh - 1], logParameter) + 1;
+                logMode = Array.IndexOf(NorritroUCChannel_Single.ModeNames[logChannel - 1], logParameter) + 1;
                 logView.ClearAllTABItems();
-                logView.UpdateListView(nCh, nMode);
-                logView.GetListView(nCh, nMode).Items.Clear();
-                OnlineDataManager.CurrentInstance.StartReadingLogData(nCh, logParameter);
+                logView.UpdateListView(logChannel, logMode);
+                logView.GetListView(logChannel, logMode).Items.Clear();
+                OnlineDataManager.CurrentInstance.StartReadingLogData(logChannel, logParameter);
             }
         }
 
@@ -197,45 +199,52 @@ namespace TelveNix
 
         private void ShowRecord(int respId, IResponseData record)
         {
-            if (record is pHMeasRespData ph && IsLogMode(ph.m_pHMeasData.m_strMode))
+            if (record is CalResponseData cal)
             {
-                if (respId == pHLogResponseData.CH1_pH_LOG_RESPONSE_ID)
-                    logView.AddListItem_pH_Ch1(ph.m_pHMeasData);
-                else
-                    logView.AddListItem_pH_Ch2(ph.m_pHMeasData);
-            }
-            else if (record is mVMeasRespData mv && IsLogMode(mv.m_mVMeasData.m_strMode))
-            {
-                if (respId == mVLogResponseData.CH1_mV_LOG_RESPONSE_ID)
-                    logView.AddListItem_mV_Ch1(mv.m_mVMeasData);
-                else
-                    logView.AddListItem_mV_Ch2(mv.m_mVMeasData);
-            }
-            else if (record is IonMeasRespData ion && IsLogMode(ion.m_IonMeasData.m_strMode))
-            {
-                if (respId == IonLogResponseData.CH1_ION_LOG_RESPONSE_ID)
-                    logView.AddListItem_ION_Ch1(ion.m_IonMeasData);
-                else
-                    logView.AddListItem_ION_Ch2(ion.m_IonMeasData);
-            }
-            else if (record is DOMeasRespData dissolvedOxygen && IsLogMode(dissolvedOxygen.m_DOMeasData.m_strMode))
-                logView.AddListItem_DO_Ch3(dissolvedOxygen.m_DOMeasData);
-            else if (record is BODMeasRespData bod && IsLogMode(bod.m_BODMeasData.m_strMode))
-                logView.AddListItem_BOD_Ch3(bod.m_BODMeasData);
-            else if (record is OURMeasRespData our && IsLogMode(our.m_OURMeasData.m_strMode))
-                logView.AddListItem_OUR_Ch3(our.m_OURMeasData);
-            else if (record is SOURMeasRespData sour && IsLogMode(sour.m_SOURMeasData.m_strMode))
-                logView.AddListItem_SOUR_Ch3(sour.m_SOURMeasData);
-            else if (record is CondMeasRespData cond && IsLogMode(cond.m_CondMeasData.m_strMode))
-                logView.AddListItem_Cond_Ch4(cond.m_CondMeasData);
-            else if (record is ResistMeasRespData res && IsLogMode(res.m_ResistMeasData.m_strMode))
-                logView.AddListItem_Res_Ch4(res.m_ResistMeasData);
-            else if (record is TDSMeasRespData tds && IsLogMode(tds.m_TdsMeasData.m_strMode))
-                logView.AddListItem_TDS_Ch4(tds.m_TdsMeasData);
-            else if (record is SalMeasRespData sal && IsLogMode(sal.m_SalMeasData.m_strMode))
-                logView.AddListItem_Sal_Ch4(sal.m_SalMeasData);
-            else if (record is CalResponseData cal)
                 ShowCalibration(cal);
+                return;
+            }
+
+            logView.AddRow(logChannel, logMode, delegate
+            {
+                if (record is pHMeasRespData ph && IsLogMode(ph.m_pHMeasData.m_strMode))
+                {
+                    if (respId == pHLogResponseData.CH1_pH_LOG_RESPONSE_ID)
+                        logView.AddListItem_pH_Ch1(ph.m_pHMeasData);
+                    else
+                        logView.AddListItem_pH_Ch2(ph.m_pHMeasData);
+                }
+                else if (record is mVMeasRespData mv && IsLogMode(mv.m_mVMeasData.m_strMode))
+                {
+                    if (respId == mVLogResponseData.CH1_mV_LOG_RESPONSE_ID)
+                        logView.AddListItem_mV_Ch1(mv.m_mVMeasData);
+                    else
+                        logView.AddListItem_mV_Ch2(mv.m_mVMeasData);
+                }
+                else if (record is IonMeasRespData ion && IsLogMode(ion.m_IonMeasData.m_strMode))
+                {
+                    if (respId == IonLogResponseData.CH1_ION_LOG_RESPONSE_ID)
+                        logView.AddListItem_ION_Ch1(ion.m_IonMeasData);
+                    else
+                        logView.AddListItem_ION_Ch2(ion.m_IonMeasData);
+                }
+                else if (record is DOMeasRespData dissolvedOxygen && IsLogMode(dissolvedOxygen.m_DOMeasData.m_strMode))
+                    logView.AddListItem_DO_Ch3(dissolvedOxygen.m_DOMeasData);
+                else if (record is BODMeasRespData bod && IsLogMode(bod.m_BODMeasData.m_strMode))
+                    logView.AddListItem_BOD_Ch3(bod.m_BODMeasData);
+                else if (record is OURMeasRespData our && IsLogMode(our.m_OURMeasData.m_strMode))
+                    logView.AddListItem_OUR_Ch3(our.m_OURMeasData);
+                else if (record is SOURMeasRespData sour && IsLogMode(sour.m_SOURMeasData.m_strMode))
+                    logView.AddListItem_SOUR_Ch3(sour.m_SOURMeasData);
+                else if (record is CondMeasRespData cond && IsLogMode(cond.m_CondMeasData.m_strMode))
+                    logView.AddListItem_Cond_Ch4(cond.m_CondMeasData);
+                else if (record is ResistMeasRespData res && IsLogMode(res.m_ResistMeasData.m_strMode))
+                    logView.AddListItem_Res_Ch4(res.m_ResistMeasData);
+                else if (record is TDSMeasRespData tds && IsLogMode(tds.m_TdsMeasData.m_strMode))
+                    logView.AddListItem_TDS_Ch4(tds.m_TdsMeasData);
+                else if (record is SalMeasRespData sal && IsLogMode(sal.m_SalMeasData.m_strMode))
+                    logView.AddListItem_Sal_Ch4(sal.m_SalMeasData);
+            });
         }
 
         private void ShowCalibration(CalResponseData cal)
