@@ -124,6 +124,10 @@ namespace TelveNix
                 }
                 listview.Items.Add(new ListViewItem(reading.Elements("Column").Select(column => column.Value).ToArray()));
             }
+            foreach (ListView listview in shown)
+            {
+                listview.AutoResizeColumn(2, ColumnHeaderAutoResizeStyle.ColumnContent);
+            }
             ShowContent(savedView, shown.Count == 0 ? "No data has been saved." : "");
         }
 
