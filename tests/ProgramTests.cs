@@ -146,6 +146,16 @@ namespace TelveNix.Tests
                 Assert.Equal(5 * 1000 / 200, ProgramSession.Get<int>(OnlineDataManager.CurrentInstance, "COUNTER_TIMEOUT"));
                 Assert.Equal(5, ProgramSession.Get<int>(handler, "ch1UpdateCounter"));
                 Assert.Contains("<SelUpdateRate>5</SelUpdateRate>", File.ReadAllText(session.SettingsFile));
+
+                // A rate above a minute still brings the next reading.
+                ListView table = session.OnUi(() => session.LiveTable(1, (int)eDATA_MODE.mode_pH));
+                session.ClickAndAnswer<UpdateRateSettingDialog>("BUTTON_UPDATE_RATE", dialog =>
+                {
+                    dialog.Controls.OfType<NumericUpDown>().First().Value = 61;
+                    ProgramSession.ButtonOf(dialog, "OK").PerformClick();
+                });
+                int rows = session.OnUi(() => table.Items.Count);
+                session.WaitOnUi(() => table.Items.Count > rows, 80);
             }
             finally
             {
@@ -201,6 +211,28 @@ namespace TelveNix.Tests
                 session.OnUi(() => choice.SelectedItem = "CH1 pH");
                 session.WaitOnUi(() => logView.GetListView(1, (int)eDATA_MODE.mode_pH).Items.Count == 3);
                 Assert.Equal("PH", session.OnUi(() => logView.GetListView(1, (int)eDATA_MODE.mode_pH).Items[0].SubItems[1].Text));
+                Thread.Sleep(1000);
+
+                // Channel 2 tables: the standardization number under its own header, then the
+                // meter model and serial.
+                session.OnUi(() => choice.SelectedItem = "CH2 pH");
+                session.WaitOnUi(() => logView.GetListView(2, (int)eDATA_MODE.mode_pH).Items.Count == 3);
+                session.OnUi(() =>
+                {
+                    ListViewItem row = logView.GetListView(2, (int)eDATA_MODE.mode_pH).Items[0];
+                    Assert.Equal("1", row.SubItems[7].Text);
+                    Assert.Equal("AB100/SN10001", row.SubItems[8].Text);
+                });
+                Thread.Sleep(1000);
+
+                session.OnUi(() => choice.SelectedItem = "CH2 ION");
+                session.WaitOnUi(() => logView.GetListView(2, (int)eDATA_MODE.mode_ION).Items.Count == 1);
+                session.OnUi(() =>
+                {
+                    ListViewItem row = logView.GetListView(2, (int)eDATA_MODE.mode_ION).Items[0];
+                    Assert.Equal("1", row.SubItems[6].Text);
+                    Assert.Equal("AB100/SN10001", row.SubItems[7].Text);
+                });
                 Thread.Sleep(1000);
 
                 session.OnUi(() => choice.SelectedItem = "CH4 COND");

@@ -305,6 +305,7 @@ namespace TelveNix
                                     if (!PANEL_METER_IMAGE.Controls.Contains(PIXTURE_BOX_AB))
                                     {
                                         PANEL_METER_IMAGE.Controls.Clear();
+                                        PANEL_METER_IMAGE.Controls.Add(PIXTURE_BOX_AB);
                                         PIXTURE_BOX_AB.Dock = System.Windows.Forms.DockStyle.Fill;
 
                                     }
@@ -328,6 +329,7 @@ namespace TelveNix
                                     if (!PANEL_METER_IMAGE.Controls.Contains(PIXTURE_BOX_XL))
                                     {
                                         PANEL_METER_IMAGE.Controls.Clear();
+                                        PANEL_METER_IMAGE.Controls.Add(PIXTURE_BOX_XL);
                                         PIXTURE_BOX_XL.Dock = System.Windows.Forms.DockStyle.Fill;
                                     }
 
@@ -447,6 +449,7 @@ namespace TelveNix
                         if (!PANEL_METER_IMAGE.Controls.Contains(PIXTURE_BOX_AB))
                         {
                             PANEL_METER_IMAGE.Controls.Clear();
+                            PANEL_METER_IMAGE.Controls.Add(PIXTURE_BOX_AB);
                             PIXTURE_BOX_AB.Dock = System.Windows.Forms.DockStyle.Fill;
                         }
 
@@ -760,6 +763,7 @@ namespace TelveNix
                         if (!PANEL_METER_IMAGE.Controls.Contains(PIXTURE_BOX_AB))
                         {
                             PANEL_METER_IMAGE.Controls.Clear();
+                            PANEL_METER_IMAGE.Controls.Add(PIXTURE_BOX_AB);
                             PIXTURE_BOX_AB.Dock = System.Windows.Forms.DockStyle.Fill;
                         }
 
@@ -1996,6 +2000,7 @@ namespace TelveNix
                             {
                                 
                                  PANEL_METER_IMAGE.Controls.Clear();
+                                 PANEL_METER_IMAGE.Controls.Add(PIXTURE_BOX_AB);
                                  PIXTURE_BOX_AB.Dock = System.Windows.Forms.DockStyle.Fill;
                             }
                           

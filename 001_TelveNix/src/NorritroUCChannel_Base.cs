@@ -236,8 +236,9 @@ namespace TelveNix
             {
                 if (pHDataCh2 != null) 
                 {
-                    // Eight strings for the channel 2 pH table. They fill its columns by position,
-                    // so their order and count decide which header each value appears under.
+                    // Nine strings for the nine columns of the channel 2 pH table. They fill its
+                    // columns by position, so their order and count decide which header each
+                    // value appears under.
                     ListViewItem item = new ListViewItem(new List<string>() { 
                     pHDataCh2.m_fpHValue.ToString() + "  " + pHDataCh2.m_strpHUnit, 
                     pHDataCh2.m_strMode, 
@@ -246,6 +247,7 @@ namespace TelveNix
                     pHDataCh2.m_fmVValue + " " + pHDataCh2.m_strmVUnit, 
                     pHDataCh2.m_fOffsetValue+ " " + pHDataCh2.m_strOffsetUnit, 
                     pHDataCh2.m_strSlope,
+                    pHDataCh2.m_strStdNo,
                     pHDataCh2.m_strModel + "/"+ pHDataCh2.m_strSerialNo
                     }.ToArray());
                     item.Selected = true;
@@ -321,6 +323,7 @@ namespace TelveNix
                     ionDataCh2.m_fTempValue.ToString() + ionDataCh2.m_strTempUnit.ToString(), 
                     ionDataCh2.m_fmVValue+ " " + ionDataCh2.m_strmVUnit, 
                     ionDataCh2.m_strSlope, 
+                    ionDataCh2.m_strStdNo,
                     ionDataCh2.m_strModel+"/"+ionDataCh2.m_strSerialNo
                     }.ToArray());
                     item.Selected = true;

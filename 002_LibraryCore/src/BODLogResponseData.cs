@@ -8,10 +8,10 @@ namespace Library.Core
 		public const int CH3_BOD_LOG_RESPONSE_ID = 258;
 
 		public BODLogResponseData(string[] tokens, int id)
-			: base(Parser.SubArray(tokens, 7, tokens.Length - 1), id)
+			: base(Parser.LogRecordTokens(tokens, 7), id)
 		{
-			// The base constructor has already run. A short reply sets errResponse and records the
-			// raw tokens in errorWarning.
+			// The base constructor has already run, on empty tokens for a short reply. A short reply
+			// sets errResponse and records the raw tokens in errorWarning.
 			if (tokens.Length < 7)
 			{
 				errResponse = true;

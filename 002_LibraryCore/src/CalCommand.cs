@@ -133,9 +133,10 @@ namespace Library.Core
 
 			if(GlobalData.MeterInfo.GetMeterModel() == 2)
 			{
-				// A reply of three tokens or fewer is treated as a meter error: the tokens are
-				// joined into errorWarning and nothing else is parsed.
-				if (tokens.Length <= 3)
+				// A reply of six tokens or fewer is treated as a meter error, because the header
+				// alone takes indices 0 to 6: the tokens are joined into errorWarning and nothing
+				// else is parsed.
+				if (tokens.Length <= 6)
 				{
 					//reset error 
 					errResponse = true;

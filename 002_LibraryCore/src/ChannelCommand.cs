@@ -56,8 +56,7 @@ namespace Library.Core
         }
 
         /// <summary>
-        /// The arguments of the last built command, which ParseResponse uses in place of the reply
-        /// text.
+        /// The arguments of the last built command.
         /// </summary>
         string[] tokens;
         /// <summary>
@@ -90,7 +89,7 @@ namespace Library.Core
         /// <returns></returns>
         public override List<IResponseData> ParseResponse(string message)
         {
-            ChannelResponseData response = new ChannelResponseData(tokens);
+            ChannelResponseData response = new ChannelResponseData(Parser.ParseMessage(message));
             // m_RespList is created once per command, so results from repeated calls accumulate.
             m_RespList.Add(response);
             return m_RespList;

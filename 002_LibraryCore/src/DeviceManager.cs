@@ -242,8 +242,8 @@ namespace Library.Core
             else
             {
                 // if there was a device earlier and now there is none, then generate
-                // a disconnect error
-                if (currentlyConnectedMeter != null)
+                // a disconnect error; a meter present before Start counts too
+                if (currentlyConnectedMeter != null || wasAConnectedMeter != null)
                 {
                     currentlyConnectedMeter = null;
                     wasAConnectedMeter = null;

@@ -11,10 +11,10 @@ namespace Library.Core
 		public const int CH2_ION_LOG_RESPONSE_ID = 256;
 
 		public IonLogResponseData(string[] tokens, int id)
-			: base(Parser.SubArray(tokens, (GlobalData.MeterInfo.GetMeterModel() != 2) ? 7 : 4, tokens.Length - 1), id)
+			: base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() != 2) ? 7 : 4), id)
 		{
-			// The tokens are split before this check runs, so a short array can fail in the base
-			// constructor first. Failure leaves the header unset and records the raw tokens in
+			// The base constructor has already run, on empty tokens for a reply shorter than the
+			// header. Such a reply leaves the header unset and records the raw tokens in
 			// errorWarning.
 			if (GlobalData.MeterInfo.GetMeterModel() == 2)
 			{

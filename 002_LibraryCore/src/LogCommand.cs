@@ -57,7 +57,7 @@ namespace Library.Core
             String[] tokens,
             int id
         )
-            : base(Parser.SubArray(tokens, 7, tokens.Length - 1), id)
+            : base(Parser.LogRecordTokens(tokens, 7), id)
         {
             //7 is the index for Mode information i.e. Company, ParamName, Model, Serial No,Revision No
             //UserID,Date,Time,  and so on - Acc to protocol
@@ -125,7 +125,7 @@ namespace Library.Core
                 m_CondMeasData.m_fStdFactorValue = tokens[18].Trim();
                 // m_LastIndex is the highest token index this layout consumes, and GetLastIndex
                 // reports it to callers.
-                m_CondMeasData.m_LastIndex = 16;
+                m_CondMeasData.m_LastIndex = 18;
             }
             else
             {
@@ -168,7 +168,7 @@ namespace Library.Core
         )
             //7 is the index for Mode information i.e. Company, ParamName, Model, Serial No,Revision No
             //UserID,Date,Time,  and so on - Acc to protocol
-            : base(Parser.SubArray(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7, tokens.Length - 1), id)
+            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7), id)
         {
             // The model is queried again here, so the header layout and the base offset agree only
             // while the meter model does not change during construction.
@@ -305,7 +305,7 @@ namespace Library.Core
         )
             //7 is the index for Mode information i.e. Company, ParamName, Model, Serial No,Revision No
             //UserID,Date,Time,  and so on - Acc to protocol
-            : base(Parser.SubArray(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7, tokens.Length - 1), id)
+            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7), id)
         {
             if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
             {
@@ -427,7 +427,7 @@ namespace Library.Core
         )
             //7 is the index for Mode information i.e. Company, ParamName, Model, Serial No,Revision No
             //UserID,Date,Time,  and so on - Acc to protocol
-            : base(Parser.SubArray(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7, tokens.Length - 1), id)
+            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7), id)
         {
             if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
             {
@@ -550,7 +550,7 @@ namespace Library.Core
         )
             //7 is the index for Mode information i.e. Company, ParamName, Model, Serial No,Revision No
             //UserID,Date,Time,  and so on - Acc to protocol
-            : base(Parser.SubArray(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7, tokens.Length - 1), id)
+            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7), id)
         {
             if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
             {
@@ -674,9 +674,9 @@ namespace Library.Core
                 else
                     iPrevIndex = iIndex + 1;
 
-                // j holds the characters consumed in this pass and is checked against the
-                // remaining length by the loop.
-                j = iPrevIndex;
+                // j is where the next line starts in what is left of the message, which is its
+                // front, as each line is cut off below; the loop goes on while text is left.
+                j = 0;
                 if (iPrevIndex >= trimMsg.Length)
                 {
                     trimMsg = "";

@@ -69,9 +69,9 @@ namespace Library.Core
             string[] dataCh4 = null;
             if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
                 headerSize = 4;
-            // A reply with no tokens beyond the header yields no readings and leaves the list
-            // unchanged.
-            if (headerSize >= tokens.Length)
+            // A reply with no tokens beyond the header, or an AB reply without its mode at
+            // tokens[8], yields no readings and leaves the list unchanged.
+            if (headerSize >= tokens.Length || (headerSize == 4 && tokens.Length < 9))
                 return;
 
             BaseMeasData measHeader = new BaseMeasData();
@@ -136,11 +136,10 @@ namespace Library.Core
                         measCh1_pH.m_pHMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_pH);
                         // GetLastIndex is the last token consumed, so the rest begins at
-                        // GetLastIndex + 1. The array is sized one larger than the number of
-                        // tokens copied, which leaves a trailing null slot.
-                        if ((newData.Length - measCh1_pH.GetLastIndex() + 1) > 0)
+                        // GetLastIndex + 1. With no token left, the next channel gets nothing.
+                        if ((newData.Length - (measCh1_pH.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh2 = new string[newData.Length - measCh1_pH.GetLastIndex() + 1];
+                            dataCh2 = new string[newData.Length - (measCh1_pH.GetLastIndex() + 1)];
                             Array.Copy(newData, (measCh1_pH.GetLastIndex() + 1), dataCh2, 0, newData.Length - (measCh1_pH.GetLastIndex() + 1));
                         }
                         break;
@@ -149,9 +148,9 @@ namespace Library.Core
 
                         measCh1_mV.m_mVMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_mV);
-                        if ((newData.Length - measCh1_mV.GetLastIndex() + 1) > 0)
+                        if ((newData.Length - (measCh1_mV.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh2 = new string[newData.Length - measCh1_mV.GetLastIndex() + 1];
+                            dataCh2 = new string[newData.Length - (measCh1_mV.GetLastIndex() + 1)];
                             Array.Copy(newData, (measCh1_mV.GetLastIndex() + 1), dataCh2, 0, newData.Length - (measCh1_mV.GetLastIndex() + 1));
                         }
                         break;
@@ -160,9 +159,9 @@ namespace Library.Core
 
                         measCh1_Ion.m_IonMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_Ion);
-                        if ((newData.Length - measCh1_Ion.GetLastIndex() + 1) > 0)
+                        if ((newData.Length - (measCh1_Ion.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh2 = new string[newData.Length - measCh1_Ion.GetLastIndex() + 1];
+                            dataCh2 = new string[newData.Length - (measCh1_Ion.GetLastIndex() + 1)];
                             Array.Copy(newData, (measCh1_Ion.GetLastIndex() + 1), dataCh2, 0, newData.Length - (measCh1_Ion.GetLastIndex() + 1));
                         }
                         break;
@@ -199,9 +198,9 @@ namespace Library.Core
 
                         measCh1_DO.m_DOMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_DO);
-                        if ((newData.Length - measCh1_DO.GetLastIndex() + 1) > 0)
+                        if ((newData.Length - (measCh1_DO.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh4 = new string[newData.Length - measCh1_DO.GetLastIndex() + 1];
+                            dataCh4 = new string[newData.Length - (measCh1_DO.GetLastIndex() + 1)];
                             Array.Copy(newData, (measCh1_DO.GetLastIndex() + 1), dataCh4, 0, newData.Length - (measCh1_DO.GetLastIndex() + 1));
                         }
                         break;
@@ -210,9 +209,9 @@ namespace Library.Core
 
                         measCh1_BOD.m_BODMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_BOD);
-                        if ((newData.Length - measCh1_BOD.GetLastIndex() + 1) > 0)
+                        if ((newData.Length - (measCh1_BOD.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh4 = new string[newData.Length - measCh1_BOD.GetLastIndex() + 1];
+                            dataCh4 = new string[newData.Length - (measCh1_BOD.GetLastIndex() + 1)];
                             Array.Copy(newData, (measCh1_BOD.GetLastIndex() + 1), dataCh4, 0, newData.Length - (measCh1_BOD.GetLastIndex() + 1));
                         }
                         break;
@@ -235,9 +234,9 @@ namespace Library.Core
 
                         measCh2_pH.m_pHMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh2_pH);
-                        if ((dataCh2.Length - measCh2_pH.GetLastIndex() + 1) > 0)
+                        if ((dataCh2.Length - (measCh2_pH.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh3 = new string[dataCh2.Length - measCh2_pH.GetLastIndex() + 1];
+                            dataCh3 = new string[dataCh2.Length - (measCh2_pH.GetLastIndex() + 1)];
                             Array.Copy(dataCh2, (measCh2_pH.GetLastIndex() + 1), dataCh3, 0, dataCh2.Length - (measCh2_pH.GetLastIndex() + 1));
                         }
                         break;
@@ -246,9 +245,9 @@ namespace Library.Core
 
                         measCh2_mV.m_mVMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh2_mV);
-                        if ((dataCh2.Length - measCh2_mV.GetLastIndex() + 1) > 0)
+                        if ((dataCh2.Length - (measCh2_mV.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh3 = new string[dataCh2.Length - measCh2_mV.GetLastIndex() + 1];
+                            dataCh3 = new string[dataCh2.Length - (measCh2_mV.GetLastIndex() + 1)];
                             Array.Copy(dataCh2, (measCh2_mV.GetLastIndex() + 1), dataCh3, 0, dataCh2.Length - (measCh2_mV.GetLastIndex() + 1));
                         }
                         break;
@@ -257,9 +256,9 @@ namespace Library.Core
 
                         measCh2_Ion.m_IonMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh2_Ion);
-                        if ((dataCh2.Length - measCh2_Ion.GetLastIndex() + 1) > 0)
+                        if ((dataCh2.Length - (measCh2_Ion.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh3 = new string[dataCh2.Length - measCh2_Ion.GetLastIndex() + 1];
+                            dataCh3 = new string[dataCh2.Length - (measCh2_Ion.GetLastIndex() + 1)];
                             Array.Copy(dataCh2, (measCh2_Ion.GetLastIndex() + 1), dataCh3, 0, dataCh2.Length - (measCh2_Ion.GetLastIndex() + 1));
                         }
                         break;
@@ -279,9 +278,9 @@ namespace Library.Core
 
                         measCh3_DO.m_DOMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh3_DO);
-                        if ((dataCh3.Length - measCh3_DO.GetLastIndex() + 1) > 0)
+                        if ((dataCh3.Length - (measCh3_DO.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh4 = new string[dataCh3.Length - measCh3_DO.GetLastIndex() + 1];
+                            dataCh4 = new string[dataCh3.Length - (measCh3_DO.GetLastIndex() + 1)];
                             Array.Copy(dataCh3, (measCh3_DO.GetLastIndex() + 1), dataCh4, 0, dataCh3.Length - (measCh3_DO.GetLastIndex() + 1));
                         }
                         break;
@@ -290,9 +289,9 @@ namespace Library.Core
 
                         measCh3_BOD.m_BODMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh3_BOD);
-                        if ((dataCh3.Length - measCh3_BOD.GetLastIndex() + 1) > 0)
+                        if ((dataCh3.Length - (measCh3_BOD.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh4 = new string[dataCh3.Length - measCh3_BOD.GetLastIndex() + 1];
+                            dataCh4 = new string[dataCh3.Length - (measCh3_BOD.GetLastIndex() + 1)];
                             Array.Copy(dataCh3, (measCh3_BOD.GetLastIndex() + 1), dataCh4, 0, dataCh3.Length - (measCh3_BOD.GetLastIndex() + 1));
                         }
                         break;
@@ -301,9 +300,9 @@ namespace Library.Core
 
                         measCh3_OUR.m_OURMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh3_OUR);
-                        if ((dataCh3.Length - measCh3_OUR.GetLastIndex() + 1) > 0)
+                        if ((dataCh3.Length - (measCh3_OUR.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh4 = new string[dataCh3.Length - measCh3_OUR.GetLastIndex() + 1];
+                            dataCh4 = new string[dataCh3.Length - (measCh3_OUR.GetLastIndex() + 1)];
                             Array.Copy(dataCh3, (measCh3_OUR.GetLastIndex() + 1), dataCh4, 0, dataCh3.Length - (measCh3_OUR.GetLastIndex() + 1));
                         }
                         break;
@@ -313,9 +312,9 @@ namespace Library.Core
                         measCh3_SOUR.m_SOURMeasData.SetHeader(measHeader);
 
                         m_RespList.Add((IResponseData)measCh3_SOUR);
-                        if ((dataCh3.Length - measCh3_SOUR.GetLastIndex() + 1) > 0)
+                        if ((dataCh3.Length - (measCh3_SOUR.GetLastIndex() + 1)) > 0)
                         {
-                            dataCh4 = new string[dataCh3.Length - measCh3_SOUR.GetLastIndex() + 1];
+                            dataCh4 = new string[dataCh3.Length - (measCh3_SOUR.GetLastIndex() + 1)];
                            
                             Array.Copy(dataCh3, (measCh3_SOUR.GetLastIndex() + 1), dataCh4, 0, dataCh3.Length - (measCh3_SOUR.GetLastIndex() + 1));
                         }

@@ -138,7 +138,7 @@ namespace Library.Core
         private AutoResetEvent stopThreadEvent = new AutoResetEvent(false);
         /// <summary>
         /// Index 2 in the WaitAny array. It makes the worker kill the winmm timer and raise
-        /// MeasErrorEvent. No shown code sets it.
+        /// MeasErrorEvent. TimerFunction sets it when a request fails.
         /// </summary>
         private AutoResetEvent setErrorEvent = new AutoResetEvent(false);       
 
@@ -409,8 +409,13 @@ namespace Library.Core
                 this.onlineDataTimer.Interval = TIMER_MS;
                 this.error = false;
 
-                // The thread can only be started once. After StopReadingLiveData suspends it, it
-                // is resumed instead of restarted.
+                // A thread can only be started once. After StopReadingLiveData suspends it, it is
+                // resumed instead of restarted; after EndReadingLiveData ends it, the worker runs
+                // again on a new thread.
+                if (this.workerThread.ThreadState == ThreadState.Stopped)
+                {
+                    this.workerThread = new Thread(this.workerObject.DoWork);
+                }
                 if (this.workerThread.ThreadState == ThreadState.Unstarted)
                 {
                     this.workerThread.Start();
@@ -547,7 +552,7 @@ namespace Library.Core
 
         /// <summary>
         /// Fully ends polling by stopping the worker thread through stopThreadEvent. The thread
-        /// cannot be started again afterwards.
+        /// cannot be started again afterwards; StartReadingLiveData makes a new one.
         /// </summary>
         public void EndReadingLiveData()
         {
@@ -610,13 +615,16 @@ namespace Library.Core
 
         /// <summary>
         /// Static because it is invoked by winmm. It calls SendNextCommandEx directly on the timer
-        /// thread, bypassing the worker.
+        /// thread, bypassing the worker, and hands a failed request to the worker as an error.
         /// </summary>
         private static void TimerFunction(uint timerid, uint msg, IntPtr user, uint dw1, uint dw2)
         {
             var manager = OnlineDataManager.CurrentInstance;
 
-            manager.SendNextCommandEx();
+            if (!manager.SendNextCommandEx() && manager.error)
+            {
+                manager.setErrorEvent.Set();
+            }
         }
 
         /// <summary>
@@ -834,16 +842,18 @@ namespace Library.Core
                 int hrs = GlobalData.OnlineDataRateToUse / 3600;
                 int mins = GlobalData.OnlineDataRateToUse % 3600;
 
-                // An exact whole-hour rate borrows an hour so the check becomes 60 s into the
-                // final hour. For example, 3600 gives hrs=0 and mins=60.
+                // An exact whole-hour rate borrows an hour so the check falls in the last second
+                // of the final hour, which an hour's seconds still reach. For example, 3600 gives
+                // hrs=0 and mins=3599.
                 if ((mins == 0) && (hrs > 0))
                 {
                     hrs--;
-                    mins = 60;
+                    mins = 3599;
                 }
 
                 // diff.Hours is the hours component only, so this matches when the elapsed time is
-                // in the same hour bucket as the rate.
+                // in the same hour bucket as the rate. mins is compared with the seconds elapsed
+                // within that hour.
                 if (hrs == diff.Hours)
                 {
                     if (nFirtTimeCounte == 0)
@@ -869,7 +879,7 @@ namespace Library.Core
                             }
                         }
                     }
-                    else if ((diff.Seconds == (mins - 1)) && (diff.Milliseconds > 850))
+                    else if (((diff.Minutes * 60 + diff.Seconds) == (mins - 1)) && (diff.Milliseconds > 850))
                     {
                         now_MeasData = DateTime.Now;
                         now_MeasData_1 = DateTime.Now;
@@ -891,7 +901,7 @@ namespace Library.Core
                             }
                         }
                     }
-                    else if (diff.Seconds >= mins)
+                    else if ((diff.Minutes * 60 + diff.Seconds) >= mins)
                     {
                         now_MeasData = DateTime.Now;
                         now_MeasData_1 = DateTime.Now;
@@ -918,7 +928,7 @@ namespace Library.Core
                 TimeSpan diffCmd_1 = MeasCurrTime - now_MeasData_1;
                 // Between measurements, a mode, format or system-info command is sent at most
                 // about every 400 ms. Milliseconds is only the component below one second.
-                if ((diff.Seconds < (mins - 1)) && (diffCmd_1.Milliseconds > 400))
+                if (((diff.Minutes * 60 + diff.Seconds) < (mins - 1)) && (diffCmd_1.Milliseconds > 400))
                 {
                     now_MeasData_1 = DateTime.Now;
 

@@ -30,5 +30,26 @@ namespace Library.Core
             Array.Copy(array, startIndex, subStrings, 0, (endIndex - startIndex) + 1);
             return subStrings;
         }
+
+        /// <summary>
+        /// The tokens of a log record from startIndex, the end of its header, on. A reply shorter
+        /// than the header (or than minLength, where the header reads further) gives empty tokens
+        /// in their place, as many as the longest record layout reads, so the record's parser
+        /// reads nothing from it and the record's own length check marks it as an error.
+        /// </summary>
+        public static string[] LogRecordTokens(string[] tokens, int startIndex, int minLength = 0)
+        {
+            if (tokens.Length >= Math.Max(startIndex, minLength))
+            {
+                return SubArray(tokens, startIndex, tokens.Length - 1);
+            }
+
+            string[] emptyTokens = new string[23];
+            for (int i = 0; i < emptyTokens.Length; i++)
+            {
+                emptyTokens[i] = "";
+            }
+            return emptyTokens;
+        }
     }
 }

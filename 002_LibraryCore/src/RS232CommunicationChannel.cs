@@ -381,14 +381,21 @@ namespace Library.Core
 
                     buffer += readbuf;
 
-                    // The command echo arrives as its own line and is discarded instead of being
-                    // reported as data.
+                    // The command echo is discarded instead of being reported as data; log text
+                    // that came after it in the same chunk is kept.
                     if (buffer.Contains(CurCommand))
                     {
                         readbuf = string.Empty;
-                        buffer = string.Empty;
-                        return;
+                        buffer = buffer.Substring(buffer.IndexOf(CurCommand) + CurCommand.Length).TrimStart('\n', '\r');
+                        if (!buffer.Contains(newLine))
+                            return;
                     }
+
+                    // A line still arriving after the last line end waits in buffer for the rest;
+                    // text with the prompt ends the reply and goes out whole.
+                    int lineEnd = buffer.LastIndexOf(newLine);
+                    string nextLine = buffer.IndexOf('>', lineEnd) < 0 ? buffer.Substring(lineEnd + newLine.Length) : string.Empty;
+                    buffer = buffer.Substring(0, buffer.Length - nextLine.Length);
 
                     if (buffer.Length > 1)
                     {                        
@@ -413,6 +420,7 @@ namespace Library.Core
                             }
                         }
                     }               
+                    buffer += nextLine;
 
                 #endregion
 
@@ -438,7 +446,7 @@ namespace Library.Core
             
                 Console.WriteLine("Row Value:- "+buffer);
 
-                if (buffer.Length > 1)
+                if (buffer.Length > 0)
                 {
                     #region "Clean Response"
                     //Keep response part and trim command echo part
@@ -463,7 +471,7 @@ namespace Library.Core
                     buffer = this.buffer.TrimEnd('>', '\n', '\r');
                     #endregion
 
-                    if (buffer.Length > 1)
+                    if (buffer.Length > 0)
                     {
                         {
                             buffer1 = buffer;
@@ -586,6 +594,12 @@ namespace Library.Core
                                 buffer = string.Empty;
                             }
                         }
+                    }
+                    else
+                    {
+                        // A reply of only the echo and the prompt still releases the next command.
+                        OnReadyForNextCommandEvent(sender, EventArgs.Empty);
+                        buffer = string.Empty;
                     }
                 }
             

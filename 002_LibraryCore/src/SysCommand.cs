@@ -25,9 +25,8 @@ namespace Library.Core
         {
             //device information (name and model, serial number, revision, date, time)
             m_strDeviceName = tokens[0];
-            // Strings are immutable and the result is discarded, so this line leaves
-            // m_strDeviceName unchanged; the untrimmed text is what gets split below.
-            m_strDeviceName.TrimStart(new char[] {' ', '\r', '\n', '>'});
+            // The prompt and line breaks before the name are dropped before it is split below.
+            m_strDeviceName = m_strDeviceName.TrimStart(new char[] {' ', '\r', '\n', '>'});
 
             // Trims the prompt and line-break prefix from the token itself, so the session string
             // below starts clean.

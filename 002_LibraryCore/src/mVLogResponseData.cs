@@ -11,13 +11,13 @@ namespace Library.Core
 		public const int CH2_mV_LOG_RESPONSE_ID = 254;
 
 		public mVLogResponseData(string[] tokens, int id)
-			: base(Parser.SubArray(tokens, (GlobalData.MeterInfo.GetMeterModel() != 2) ? 7 : 4, tokens.Length - 1), id)
+			: base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() != 2) ? 7 : 4), id)
 		{
 			if (GlobalData.MeterInfo.GetMeterModel() == 2)
 			{
-				// This check runs after the base constructor has already parsed the sub-array.
-				// When it fails, errResponse is set, errorWarning gets the raw tokens, and the
-				// header stays unset.
+				// This check runs after the base constructor has parsed the sub-array, or empty
+				// tokens for a short reply. When it fails, errResponse is set, errorWarning gets
+				// the raw tokens, and the header stays unset.
 				if (tokens.Length < 4)
 				{
 					errResponse = true;

@@ -11,14 +11,14 @@ namespace Library.Core
 		public const int CH2_pH_LOG_RESPONSE_ID = 252;
 
 		public pHLogResponseData(string[] tokens, int id)
-			: base(Parser.SubArray(tokens, (GlobalData.MeterInfo.GetMeterModel() != 2) ? 7 : 4, tokens.Length - 1), id)
+			: base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() != 2) ? 7 : 4, 6), id)
 		{
-			// The base constructor has already run on the sub-array by this point, so this length
-			// check cannot prevent an out-of-range index there. Model 2 also reads tokens[4] and
-			// tokens[5] after checking only for fewer than 4 tokens.
+			// The base constructor has already run, on empty tokens when the reply is shorter than
+			// the header, so a short reply reaches the length check below. The model 2 header
+			// reads up to tokens[5].
 			if (GlobalData.MeterInfo.GetMeterModel() == 2)
 			{
-				if (tokens.Length < 4)
+				if (tokens.Length < 6)
 				{
 					// On a short reply, the raw tokens are joined with spaces into errorWarning
 					// and no header fields are set.

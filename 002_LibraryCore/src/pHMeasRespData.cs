@@ -29,10 +29,10 @@ namespace Library.Core
 				m_pHMeasData.m_strMode = tokens[4].Trim();
 				if (m_pHMeasData.m_strMode == "pH" || m_pHMeasData.m_strMode == "PH")
 				{
-					// 251 is the channel 1 pH log id. A log reply carries an extra standard-number
-					// field at tokens[16], so its last index is one higher than the live reply (15
-					// rather than 14).
-					if (id == 251)
+					// 251 and 252 are the channel 1 and 2 pH log ids. A log reply carries an extra
+					// standard-number field at tokens[16], so its last index is one higher than the
+					// live reply (15 rather than 14).
+					if (id == 251 || id == 252)
 					{
 						m_pHMeasData.m_fpHValue = tokens[5].Trim();
 						m_pHMeasData.m_strpHUnit = tokens[6].Trim();
@@ -142,12 +142,12 @@ namespace Library.Core
 				}
 				else if (m_pHMeasData.m_strMode == "RDO_PERC")
 				{
-					// The three RDO modes share one layout and differ only in the mode text.
-					// m_fCurrentValue is written twice, so it ends up holding tokens[6].
+					// The three RDO modes share one layout and differ only in the mode text. The
+					// current takes the concentration's value and unit.
 					m_pHMeasData.m_fConcentrationValue = tokens[5].Trim();
 					m_pHMeasData.m_strConcentrationUnit = tokens[6].Trim();
 					m_pHMeasData.m_fCurrentValue = tokens[5].Trim();
-					m_pHMeasData.m_fCurrentValue = tokens[6].Trim();
+					m_pHMeasData.m_strCurrentUnit = tokens[6].Trim();
 					m_pHMeasData.m_strSaturationValue = tokens[7].Trim();
 					m_pHMeasData.m_strSaturationUnit = tokens[8].Trim();
 					m_pHMeasData.m_fPressureValue = tokens[9].Trim();
@@ -167,7 +167,7 @@ namespace Library.Core
 					m_pHMeasData.m_fConcentrationValue = tokens[5].Trim();
 					m_pHMeasData.m_strConcentrationUnit = tokens[6].Trim();
 					m_pHMeasData.m_fCurrentValue = tokens[5].Trim();
-					m_pHMeasData.m_fCurrentValue = tokens[6].Trim();
+					m_pHMeasData.m_strCurrentUnit = tokens[6].Trim();
 					m_pHMeasData.m_strSaturationValue = tokens[7].Trim();
 					m_pHMeasData.m_strSaturationUnit = tokens[8].Trim();
 					m_pHMeasData.m_fPressureValue = tokens[9].Trim();
@@ -187,7 +187,7 @@ namespace Library.Core
 					m_pHMeasData.m_fConcentrationValue = tokens[5].Trim();
 					m_pHMeasData.m_strConcentrationUnit = tokens[6].Trim();
 					m_pHMeasData.m_fCurrentValue = tokens[5].Trim();
-					m_pHMeasData.m_fCurrentValue = tokens[6].Trim();
+					m_pHMeasData.m_strCurrentUnit = tokens[6].Trim();
 					m_pHMeasData.m_strSaturationValue = tokens[7].Trim();
 					m_pHMeasData.m_strSaturationUnit = tokens[8].Trim();
 					m_pHMeasData.m_fPressureValue = tokens[9].Trim();
