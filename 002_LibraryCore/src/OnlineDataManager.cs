@@ -837,6 +837,8 @@ namespace Library.Core
                 }
                 DateTime MeasCurrTime = DateTime.Now;                
                 TimeSpan diff = MeasCurrTime - now_MeasData;
+                // Seconds elapsed within the current hour of diff.
+                int secs = diff.Minutes * 60 + diff.Seconds;
 
                 /** C251 Rev **/
                 int hrs = GlobalData.OnlineDataRateToUse / 3600;
@@ -852,8 +854,7 @@ namespace Library.Core
                 }
 
                 // diff.Hours is the hours component only, so this matches when the elapsed time is
-                // in the same hour bucket as the rate. mins is compared with the seconds elapsed
-                // within that hour.
+                // in the same hour bucket as the rate. mins is compared with secs.
                 if (hrs == diff.Hours)
                 {
                     if (nFirtTimeCounte == 0)
@@ -879,7 +880,7 @@ namespace Library.Core
                             }
                         }
                     }
-                    else if (((diff.Minutes * 60 + diff.Seconds) == (mins - 1)) && (diff.Milliseconds > 850))
+                    else if ((secs == (mins - 1)) && (diff.Milliseconds > 850))
                     {
                         now_MeasData = DateTime.Now;
                         now_MeasData_1 = DateTime.Now;
@@ -901,7 +902,7 @@ namespace Library.Core
                             }
                         }
                     }
-                    else if ((diff.Minutes * 60 + diff.Seconds) >= mins)
+                    else if (secs >= mins)
                     {
                         now_MeasData = DateTime.Now;
                         now_MeasData_1 = DateTime.Now;
@@ -928,7 +929,7 @@ namespace Library.Core
                 TimeSpan diffCmd_1 = MeasCurrTime - now_MeasData_1;
                 // Between measurements, a mode, format or system-info command is sent at most
                 // about every 400 ms. Milliseconds is only the component below one second.
-                if (((diff.Minutes * 60 + diff.Seconds) < (mins - 1)) && (diffCmd_1.Milliseconds > 400))
+                if ((secs < (mins - 1)) && (diffCmd_1.Milliseconds > 400))
                 {
                     now_MeasData_1 = DateTime.Now;
 
