@@ -15,7 +15,7 @@ namespace TelveNix
     public class FileManager
     {
         /// <summary>
-        /// Set by WriteHelFileLocation; HelpDialog reads the help text from here.
+        /// Set by WriteHelpFileLocation; HelpDialog reads the help text from here.
         /// </summary>
         public static string HelpFileLocation;
 
@@ -33,7 +33,7 @@ namespace TelveNix
         /// <summary>
         /// Leaves sysDB as it is, with its defaults, while no settings have been saved.
         /// </summary>
-        public void ReadSysDB_XLM(ref SystemData sysDB)
+        public void ReadSysDB_XML(ref SystemData sysDB)
         {
             if (File.Exists(SettingsFile))
             {
@@ -52,7 +52,7 @@ namespace TelveNix
             }
         }
 
-        public void WriteHelFileLocation()
+        public void WriteHelpFileLocation()
         {
             HelpFileLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help.txt");
         }

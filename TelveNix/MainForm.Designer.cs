@@ -490,7 +490,7 @@ namespace TelveNix
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainForm_FormClosed);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.MainForm_Load);
             this.TOP_BUTTON_PANEL.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.ReportMenu_Panel.ResumeLayout(false);

@@ -36,7 +36,7 @@ namespace TelveNix
         public delegate void DataReceivedEventHandler(MainForm.DataReceivedEventArgs e);
         public delegate void ModeUpdateHandler(MainForm.DataReceivedEventArgs e);
         /// <summary>
-        /// This event is passed by ref to OpenCommunicationChannel in Form1_Load. Its handlers must
+        /// This event is passed by ref to OpenCommunicationChannel in MainForm_Load. Its handlers must
         /// therefore be attached in the constructor, before the form loads.
         /// </summary>
         public event EventHandler<ErrorEventArgs> MeterDisconnectedEvent;
@@ -128,7 +128,7 @@ namespace TelveNix
             // Saved settings are read first. Channel flags and modes are then zeroed so that a
             // previous session's layout never drives the display before the meter reports its
             // mode.
-            AccumFilemanger.ReadSysDB_XLM(ref SysDB);
+            AccumFilemanger.ReadSysDB_XML(ref SysDB);
             SysDB.Channel_1 = false;
             SysDB.Channel_2 = false;
             SysDB.Channel_3 = false;
@@ -182,14 +182,14 @@ namespace TelveNix
             DeviceManager.CurrentInstance.MeterDisconnectedEvent += new EventHandler<ErrorEventArgs>(DeviceManager_MeterDisconnectedEvent);
 
             // The form's own event feeds the same disconnect handler. This is the event handed to
-            // the core in Form1_Load.
+            // the core in MainForm_Load.
             this.MeterDisconnectedEvent += new EventHandler<ErrorEventArgs>(this.DeviceManager_MeterDisconnectedEvent);
             DataManager.CurrentInstance.MeterDisconnectedEvent += this.DeviceManager_MeterDisconnectedEvent;
             // A measurement error is handled exactly like a disconnect.
             OnlineDataManager.CurrentInstance.MeasErrorEvent += new EventHandler<ErrorEventArgs>(this.MeasErrorHandler);
             this.OnlineDataReceived += DataManager_OnlineDataReceived;
             this.ModeUpdateReceived += DataManager_ModeUpdateReceived;
-            AccumFilemanger.WriteHelFileLocation();            
+            AccumFilemanger.WriteHelpFileLocation();            
         }
         
         public void InitializeListView()
@@ -212,7 +212,7 @@ namespace TelveNix
         /// <summary>
         /// Opens the communication channel and starts meter detection.
         /// </summary>
-        private void Form1_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             CoreComponent core = CoreComponent.Instance;
             // If the channel cannot be opened, only commError changes. Detection is still started

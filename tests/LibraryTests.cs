@@ -259,7 +259,7 @@ namespace TelveNix.Tests
             FileManager files = new FileManager("test");
 
             SystemData settings = new SystemData();
-            files.ReadSysDB_XLM(ref settings);
+            files.ReadSysDB_XML(ref settings);
             Assert.Equal("COM1", settings.SelComPort);
             Assert.Equal("9600", settings.SelBaudRate);
             Assert.Equal(3, settings.SelUpdateRate);
@@ -270,7 +270,7 @@ namespace TelveNix.Tests
             files.WriteSysDB_XML(settings);
 
             SystemData read = new SystemData();
-            files.ReadSysDB_XLM(ref read);
+            files.ReadSysDB_XML(ref read);
             Assert.Equal("/tmp/meter", read.SelComPort);
             Assert.Equal("19200", read.SelBaudRate);
             Assert.Equal(5, read.SelUpdateRate);
