@@ -131,7 +131,7 @@ namespace Library.Core
 			
 			m_channel = channel;
 
-			if(GlobalData.MeterInfo.GetMeterModel() == 2)
+			if(GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
 			{
 				// A reply of six tokens or fewer is treated as a meter error, because the header
 				// alone takes indices 0 to 6: the tokens are joined into errorWarning and nothing

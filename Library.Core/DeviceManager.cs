@@ -30,8 +30,8 @@ namespace Library.Core
 
         private DeviceManager()
         {
-            // Replies with id 232 arrive in Callback.
-            SubscribeFor(232);
+            // System replies arrive in Callback.
+            SubscribeFor(SysResponseData.SYS_RESPONSE_ID);
 
             deviceTimer = new Timer(1000); // 1 second
             // The timer fires once, and the handler restarts it at the end, so ticks never

@@ -11,12 +11,12 @@ namespace Library.Core
 		public const int CH2_ION_LOG_RESPONSE_ID = 256;
 
 		public IonLogResponseData(string[] tokens, int id)
-			: base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() != 2) ? 7 : 4), id)
+			: base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() != DeviceData.AB) ? 7 : 4), id)
 		{
 			// The base constructor has already run, on empty tokens for a reply shorter than the
 			// header. Such a reply leaves the header unset and records the raw tokens in
 			// errorWarning.
-			if (GlobalData.MeterInfo.GetMeterModel() == 2)
+			if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
 			{
 				if (tokens.Length < 4)
 				{

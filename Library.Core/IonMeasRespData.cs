@@ -17,7 +17,7 @@ namespace Library.Core
 			: base(id)
 		{
 			m_IonMeasData = new IonMeasData();
-			if (GlobalData.MeterInfo.GetMeterModel() == 2)
+			if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
 			{
 				m_IonMeasData.m_strMode = tokens[4].Trim();
 				m_IonMeasData.m_strSampleId = tokens[2].Trim();

@@ -100,9 +100,9 @@ namespace Library.Core
             : base(id)
         {
             m_CondMeasData = new CondMeasData();
-            // MODEL_MODEL lines use a different token layout from the other meters: the sample id
+            // AB lines use a different token layout from the other meters: the sample id
             // is at 2, the mode at 4 and the value at 5.
-            if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
+            if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
             {
                 m_CondMeasData.m_strMode = tokens[4].Trim();
                 m_CondMeasData.m_strSampleId = tokens[2].Trim();
@@ -168,11 +168,11 @@ namespace Library.Core
         )
             //7 is the index for Mode information i.e. Company, ParamName, Model, Serial No,Revision No
             //UserID,Date,Time,  and so on - Acc to protocol
-            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7), id)
+            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB) ? 4 : 7), id)
         {
             // The model is queried again here, so the header layout and the base offset agree only
             // while the meter model does not change during construction.
-            if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
+            if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
             {
                 if (tokens.Length < 4)
                 {
@@ -217,7 +217,7 @@ namespace Library.Core
     }
 
     /// <summary>
-    /// A parsed resistivity measurement line. In the MODEL_MODEL layout the field positions also
+    /// A parsed resistivity measurement line. In the AB layout the field positions also
     /// depend on the response id.
     /// </summary>
     public class ResistMeasRespData : IResponseData
@@ -230,7 +230,7 @@ namespace Library.Core
             : base(id)
         {
             m_ResistMeasData = new ResistMeasData();
-            if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
+            if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
             {
                 m_ResistMeasData.m_strMode = tokens[4].Trim();
                 m_ResistMeasData.m_strSampleId = tokens[0].Trim();
@@ -305,9 +305,9 @@ namespace Library.Core
         )
             //7 is the index for Mode information i.e. Company, ParamName, Model, Serial No,Revision No
             //UserID,Date,Time,  and so on - Acc to protocol
-            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7), id)
+            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB) ? 4 : 7), id)
         {
-            if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
+            if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
             {
                 if (tokens.Length < 4)
                 {
@@ -362,7 +362,7 @@ namespace Library.Core
             : base(id)
         {
             m_TdsMeasData = new TDSMeasData();
-            if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
+            if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
             {
                 m_TdsMeasData.m_strMode = tokens[4].Trim();
                 m_TdsMeasData.m_strSampleId = tokens[2].Trim();
@@ -427,9 +427,9 @@ namespace Library.Core
         )
             //7 is the index for Mode information i.e. Company, ParamName, Model, Serial No,Revision No
             //UserID,Date,Time,  and so on - Acc to protocol
-            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7), id)
+            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB) ? 4 : 7), id)
         {
-            if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
+            if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
             {
                 if (tokens.Length < 4)
                 {
@@ -488,7 +488,7 @@ namespace Library.Core
             : base(id)
         {
             m_SalMeasData = new SalinityMeasData();
-            if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
+            if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
             {
                 m_SalMeasData.m_strMode = tokens[4].Trim();
                 m_SalMeasData.m_strSampleId = tokens[2].Trim();
@@ -550,9 +550,9 @@ namespace Library.Core
         )
             //7 is the index for Mode information i.e. Company, ParamName, Model, Serial No,Revision No
             //UserID,Date,Time,  and so on - Acc to protocol
-            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL) ? 4 : 7), id)
+            : base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB) ? 4 : 7), id)
         {
-            if (GlobalData.MeterInfo.GetMeterModel() == (int)MeterModel.MODEL_MODEL)
+            if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
             {
                 if (tokens.Length < 4)
                 {
@@ -695,11 +695,10 @@ namespace Library.Core
                     {
                         tokens = Parser.ParseMessage(strLine);
                         {
-                            // The record ids are fixed per channel and parameter: CH1 uses 251,
-                            // 253 and 255, CH2 uses 252, 254 and 256, and CH3 uses 257 to 260.
-                            // Callers tell channels apart by these ids, because pH, mV and ION
-                            // share a record type across CH1 and CH2.
-                            pHLogResponseData lr = new pHLogResponseData(tokens, 251);
+                            // The record ids are fixed per channel and parameter. Callers tell
+                            // channels apart by these ids, because pH, mV and ION share a record
+                            // type across CH1 and CH2.
+                            pHLogResponseData lr = new pHLogResponseData(tokens, pHLogResponseData.CH1_pH_LOG_RESPONSE_ID);
                             m_RespList.Add(lr);
                         }
                     }
@@ -707,7 +706,7 @@ namespace Library.Core
                     {
                         tokens = Parser.ParseMessage(strLine);
                         {
-                            mVLogResponseData lr = new mVLogResponseData(tokens, 253);
+                            mVLogResponseData lr = new mVLogResponseData(tokens, mVLogResponseData.CH1_mV_LOG_RESPONSE_ID);
                             m_RespList.Add(lr);
                         }
                     }
@@ -715,7 +714,7 @@ namespace Library.Core
                     {
                         tokens = Parser.ParseMessage(strLine);
                         {
-                            IonLogResponseData lr = new IonLogResponseData(tokens, 255);
+                            IonLogResponseData lr = new IonLogResponseData(tokens, IonLogResponseData.CH1_ION_LOG_RESPONSE_ID);
                             m_RespList.Add(lr);
                         }
                     }
@@ -726,7 +725,7 @@ namespace Library.Core
                     {
                         tokens = Parser.ParseMessage(strLine);
                         {
-                            pHLogResponseData lr = new pHLogResponseData(tokens, 252);
+                            pHLogResponseData lr = new pHLogResponseData(tokens, pHLogResponseData.CH2_pH_LOG_RESPONSE_ID);
                             m_RespList.Add(lr);
                         }
                     }
@@ -734,7 +733,7 @@ namespace Library.Core
                     {
                         tokens = Parser.ParseMessage(strLine);
                         {
-                            mVLogResponseData lr = new mVLogResponseData(tokens, 254);
+                            mVLogResponseData lr = new mVLogResponseData(tokens, mVLogResponseData.CH2_mV_LOG_RESPONSE_ID);
                             m_RespList.Add(lr);
                         }
                     }
@@ -742,7 +741,7 @@ namespace Library.Core
                     {
                         tokens = Parser.ParseMessage(strLine);
                         {
-                            IonLogResponseData lr = new IonLogResponseData(tokens, 256);
+                            IonLogResponseData lr = new IonLogResponseData(tokens, IonLogResponseData.CH2_ION_LOG_RESPONSE_ID);
                             m_RespList.Add(lr);
                         }
                     }
@@ -753,7 +752,7 @@ namespace Library.Core
                     {
                         tokens = Parser.ParseMessage(strLine);
                         {
-                            DOLogResponseData lr = new DOLogResponseData(tokens, 257);
+                            DOLogResponseData lr = new DOLogResponseData(tokens, DOLogResponseData.CH3_DO_LOG_RESPONSE_ID);
                             m_RespList.Add(lr);
                         }
                     }
@@ -761,7 +760,7 @@ namespace Library.Core
                     {
                         tokens = Parser.ParseMessage(strLine);
                         {
-                            BODLogResponseData lr = new BODLogResponseData(tokens, 258);
+                            BODLogResponseData lr = new BODLogResponseData(tokens, BODLogResponseData.CH3_BOD_LOG_RESPONSE_ID);
                             m_RespList.Add(lr);
                         }
                     }
@@ -769,7 +768,7 @@ namespace Library.Core
                     {
                         tokens = Parser.ParseMessage(strLine);
                         {
-                            OURLogResponseData lr = new OURLogResponseData(tokens, 259);
+                            OURLogResponseData lr = new OURLogResponseData(tokens, OURLogResponseData.CH3_OUR_LOG_RESPONSE_ID);
                             m_RespList.Add(lr);
                         }
                     }

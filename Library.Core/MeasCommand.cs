@@ -131,7 +131,7 @@ namespace Library.Core
                 switch (DeviceMode.Instance.CH1)
                 {
                     case (int)MeasType.PH:
-                        pHMeasRespData measCh1_pH = new pHMeasRespData(newData, 235);
+                        pHMeasRespData measCh1_pH = new pHMeasRespData(newData, pHMeasRespData.CH1_pH_MEAS_RESPONSE_ID);
 
                         measCh1_pH.m_pHMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_pH);
@@ -144,7 +144,7 @@ namespace Library.Core
                         }
                         break;
                     case (int)MeasType.MV:
-                        mVMeasRespData measCh1_mV = new mVMeasRespData(newData, 237);
+                        mVMeasRespData measCh1_mV = new mVMeasRespData(newData, mVMeasRespData.CH1_mV_MEAS_RESPONSE_ID);
 
                         measCh1_mV.m_mVMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_mV);
@@ -155,7 +155,7 @@ namespace Library.Core
                         }
                         break;
                     case (int)MeasType.ION:
-                        IonMeasRespData measCh1_Ion = new IonMeasRespData(newData, 239);
+                        IonMeasRespData measCh1_Ion = new IonMeasRespData(newData, IonMeasRespData.CH1_ION_MEAS_RESPONSE_ID);
 
                         measCh1_Ion.m_IonMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_Ion);
@@ -168,25 +168,25 @@ namespace Library.Core
                     // The conductivity-family cases leave dataCh2 null, so the return after the
                     // switch ends parsing after channel 1.
                     case (int)MeasType.COND:
-                        CondMeasRespData measCh1_Cond = new CondMeasRespData(newData, 245);
+                        CondMeasRespData measCh1_Cond = new CondMeasRespData(newData, CondMeasRespData.COND_MEAS_RESPONSE_ID);
 
                         measCh1_Cond.m_CondMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_Cond);
                         break;
                     case (int)MeasType.RESIST:
-                        ResistMeasRespData measCh1_Resist = new ResistMeasRespData(newData, 246);
+                        ResistMeasRespData measCh1_Resist = new ResistMeasRespData(newData, ResistMeasRespData.RESIST_MEAS_RESPONSE_ID);
 
                         measCh1_Resist.m_ResistMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_Resist);
                         break;
                     case (int)MeasType.TDS:
-                        TDSMeasRespData measCh1_TDS = new TDSMeasRespData(newData, 247);
+                        TDSMeasRespData measCh1_TDS = new TDSMeasRespData(newData, TDSMeasRespData.TDS_MEAS_RESPONSE_ID);
 
                         measCh1_TDS.m_TdsMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_TDS);
                         break;
                     case (int)MeasType.SALT:
-                        SalMeasRespData measCh1_Sal = new SalMeasRespData(newData, 248);
+                        SalMeasRespData measCh1_Sal = new SalMeasRespData(newData, SalMeasRespData.SAL_MEAS_RESPONSE_ID);
 
                         measCh1_Sal.m_SalMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_Sal);
@@ -194,7 +194,7 @@ namespace Library.Core
                     // DO and BOD on channel 1 hand their remaining tokens straight to dataCh4,
                     // skipping channels 2 and 3.
                     case (int)MeasType.DO:
-                        DOMeasRespData measCh1_DO = new DOMeasRespData(newData, 241);
+                        DOMeasRespData measCh1_DO = new DOMeasRespData(newData, DOMeasRespData.DO_MEAS_RESPONSE_ID);
 
                         measCh1_DO.m_DOMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_DO);
@@ -205,7 +205,7 @@ namespace Library.Core
                         }
                         break;
                     case (int)MeasType.BOD:
-                        BODMeasRespData measCh1_BOD = new BODMeasRespData(newData, 242);
+                        BODMeasRespData measCh1_BOD = new BODMeasRespData(newData, BODMeasRespData.BOD_MEAS_RESPONSE_ID);
 
                         measCh1_BOD.m_BODMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh1_BOD);
@@ -230,7 +230,7 @@ namespace Library.Core
                 switch (DeviceMode.Instance.CH2)
                 {
                     case (int)MeasType.PH:
-                        pHMeasRespData measCh2_pH = new pHMeasRespData(dataCh2, 236);
+                        pHMeasRespData measCh2_pH = new pHMeasRespData(dataCh2, pHMeasRespData.CH2_pH_MEAS_RESPONSE_ID);
 
                         measCh2_pH.m_pHMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh2_pH);
@@ -241,7 +241,7 @@ namespace Library.Core
                         }
                         break;
                     case (int)MeasType.MV:
-                        mVMeasRespData measCh2_mV = new mVMeasRespData(dataCh2, 238);
+                        mVMeasRespData measCh2_mV = new mVMeasRespData(dataCh2, mVMeasRespData.CH2_mV_MEAS_RESPONSE_ID);
 
                         measCh2_mV.m_mVMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh2_mV);
@@ -252,7 +252,7 @@ namespace Library.Core
                         }
                         break;
                     case (int)MeasType.ION:
-                        IonMeasRespData measCh2_Ion = new IonMeasRespData(dataCh2, 240);
+                        IonMeasRespData measCh2_Ion = new IonMeasRespData(dataCh2, IonMeasRespData.CH2_ION_MEAS_RESPONSE_ID);
 
                         measCh2_Ion.m_IonMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh2_Ion);
@@ -274,7 +274,7 @@ namespace Library.Core
                 {
                     case (int)MeasType.DO:
                         // Channel 3 reuses the same code value as DO on channel 1.
-                        DOMeasRespData measCh3_DO = new DOMeasRespData(dataCh3, 241);
+                        DOMeasRespData measCh3_DO = new DOMeasRespData(dataCh3, DOMeasRespData.DO_MEAS_RESPONSE_ID);
 
                         measCh3_DO.m_DOMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh3_DO);
@@ -285,7 +285,7 @@ namespace Library.Core
                         }
                         break;
                     case (int)MeasType.BOD:
-                        BODMeasRespData measCh3_BOD = new BODMeasRespData(dataCh3, 242);
+                        BODMeasRespData measCh3_BOD = new BODMeasRespData(dataCh3, BODMeasRespData.BOD_MEAS_RESPONSE_ID);
 
                         measCh3_BOD.m_BODMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh3_BOD);
@@ -296,7 +296,7 @@ namespace Library.Core
                         }
                         break;
                     case (int)MeasType.OUR:
-                        OURMeasRespData measCh3_OUR = new OURMeasRespData(dataCh3, 243);
+                        OURMeasRespData measCh3_OUR = new OURMeasRespData(dataCh3, OURMeasRespData.OUR_MEAS_RESPONSE_ID);
 
                         measCh3_OUR.m_OURMeasData.SetHeader(measHeader);
                         m_RespList.Add((IResponseData)measCh3_OUR);
@@ -307,7 +307,7 @@ namespace Library.Core
                         }
                         break;
                     case (int)MeasType.SOUR:
-                        SOURMeasRespData measCh3_SOUR = new SOURMeasRespData(dataCh3, 244);
+                        SOURMeasRespData measCh3_SOUR = new SOURMeasRespData(dataCh3, SOURMeasRespData.SOUR_MEAS_RESPONSE_ID);
 
                         measCh3_SOUR.m_SOURMeasData.SetHeader(measHeader);
 

@@ -11,9 +11,9 @@ namespace Library.Core
 		public const int CH2_mV_LOG_RESPONSE_ID = 254;
 
 		public mVLogResponseData(string[] tokens, int id)
-			: base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() != 2) ? 7 : 4), id)
+			: base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() != DeviceData.AB) ? 7 : 4), id)
 		{
-			if (GlobalData.MeterInfo.GetMeterModel() == 2)
+			if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
 			{
 				// This check runs after the base constructor has parsed the sub-array, or empty
 				// tokens for a short reply. When it fails, errResponse is set, errorWarning gets

@@ -17,7 +17,7 @@ namespace Library.Core
 			: base(id)
 		{
 			m_mVMeasData = new mVMeasData();
-			if (GlobalData.MeterInfo.GetMeterModel() == 2)
+			if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
 			{
 				m_mVMeasData.m_strSampleId = "N.A";
 				// In MV mode the reply has no offset field, so the offset is filled in as 0.0 mV.

@@ -11,12 +11,12 @@ namespace Library.Core
 		public const int CH2_pH_LOG_RESPONSE_ID = 252;
 
 		public pHLogResponseData(string[] tokens, int id)
-			: base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() != 2) ? 7 : 4, 6), id)
+			: base(Parser.LogRecordTokens(tokens, (GlobalData.MeterInfo.GetMeterModel() != DeviceData.AB) ? 7 : 4, 6), id)
 		{
 			// The base constructor has already run, on empty tokens when the reply is shorter than
 			// the header, so a short reply reaches the length check below. The model 2 header
 			// reads up to tokens[5].
-			if (GlobalData.MeterInfo.GetMeterModel() == 2)
+			if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
 			{
 				if (tokens.Length < 6)
 				{

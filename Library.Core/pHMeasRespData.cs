@@ -23,16 +23,15 @@ namespace Library.Core
 			// Model 2 replies begin with leading fields, which is why the sample id sits at
 			// tokens[2] and the mode at tokens[4]. A mode matching none of the branches below
 			// leaves every value field unset and m_LastIndex at the default of pHMeasData.
-			if (GlobalData.MeterInfo.GetMeterModel() == 2)
+			if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
 			{
 				m_pHMeasData.m_strSampleId = tokens[2].Trim();
 				m_pHMeasData.m_strMode = tokens[4].Trim();
 				if (m_pHMeasData.m_strMode == "pH" || m_pHMeasData.m_strMode == "PH")
 				{
-					// 251 and 252 are the channel 1 and 2 pH log ids. A log reply carries an extra
-					// standard-number field at tokens[16], so its last index is one higher than the
-					// live reply (15 rather than 14).
-					if (id == 251 || id == 252)
+					// A log reply carries an extra standard-number field at tokens[16], so its last
+					// index is one higher than the live reply (15 rather than 14).
+					if (id == pHLogResponseData.CH1_pH_LOG_RESPONSE_ID || id == pHLogResponseData.CH2_pH_LOG_RESPONSE_ID)
 					{
 						m_pHMeasData.m_fpHValue = tokens[5].Trim();
 						m_pHMeasData.m_strpHUnit = tokens[6].Trim();
@@ -203,7 +202,7 @@ namespace Library.Core
 					m_pHMeasData.m_LastIndex = 21;
 				}
 			}
-			else if (GlobalData.MeterInfo.GetMeterModel() == 3)
+			else if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.A450)
 			{
 				// Model 3 has no leading fields; the sample id is tokens[0]. The temperature unit
 				// and its qualifier are joined without brackets.
@@ -215,10 +214,10 @@ namespace Library.Core
 				m_pHMeasData.m_fTempValue = tokens[5].Trim();
 				m_pHMeasData.m_strTempUnit = tokens[6].Trim() + tokens[7].Trim();
 				m_pHMeasData.m_strSlope = tokens[8].Trim() + tokens[9].Trim();
-				// Only the pH measurement ids 235 and 236 carry an offset pair before the standard
+				// Only the pH measurement ids carry an offset pair before the standard
 				// number. Any other id, including the log ids passed through from
 				// pHLogResponseData, reads the standard number at tokens[10].
-				if (id == 235 || id == 236)
+				if (id == CH1_pH_MEAS_RESPONSE_ID || id == CH2_pH_MEAS_RESPONSE_ID)
 				{
 					m_pHMeasData.m_fOffsetValue = tokens[10].Trim();
 					m_pHMeasData.m_strOffsetUnit = tokens[11].Trim();

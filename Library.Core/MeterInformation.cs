@@ -1,14 +1,5 @@
 namespace Library.Core
 {
-    /// <summary>
-    /// Reply layouts by the model code GetMeterModel returns; MODEL_MODEL is the four-token header
-    /// layout of DeviceData.AB.
-    /// </summary>
-    public enum MeterModel
-    {
-        MODEL_MODEL = DeviceData.AB
-    }
-
     public class MeterInformation
     {
         /// <summary>
