@@ -107,10 +107,9 @@ namespace Library.Core
 
             // Uses the channel set by the last GetCommandString call, so that call must come
             // before parsing.
-            CalResponseData sysInfoData = new CalResponseData(m_nChannel, strToks);
             // Results build up in m_RespList across calls, and the same list object is returned
             // every time.
-            m_RespList.Add(sysInfoData);
+            m_RespList.Add(new CalResponseData(m_nChannel, strToks));
             return m_RespList;
         }
 

@@ -163,7 +163,7 @@ namespace Library.Core
 				{
 					// tokens[7] holds the point count; each point then takes eight tokens starting
 					// at index 8.
-					m_iCount = (System.Convert.ToInt32(tokens[7]))-0;
+					m_iCount = System.Convert.ToInt32(tokens[7]);
 
 					int CalCount = 0;
 					int k = 8;
@@ -262,7 +262,7 @@ namespace Library.Core
 				{
 					// Same layout as PH except that the first token of each point is its point
 					// number instead of a point value.
-					m_iCount = (System.Convert.ToInt32(tokens[7]))-0;
+					m_iCount = System.Convert.ToInt32(tokens[7]);
 
 					int CalCount = 0;
 					int k = 8;
@@ -414,7 +414,7 @@ namespace Library.Core
 				{
 					// Each point takes ten tokens; the two mV tokens are skipped but still
 					// counted, so removing those increments shifts every later field.
-					m_iCount = (System.Convert.ToInt32(tokens[7]))-0;
+					m_iCount = System.Convert.ToInt32(tokens[7]);
 
 					int CalCount = 0;
 					int k = 8;
@@ -489,7 +489,7 @@ namespace Library.Core
 				m_strBufferGroup = tokens[8];
 				// The count is read but not used to bound the loops below; those run until tokens
 				// run out.
-				m_iCount = (System.Convert.ToInt32(tokens[9]))-0;
+				m_iCount = System.Convert.ToInt32(tokens[9]);
 
 				int iCurrToken = 10;
 				int j;

@@ -3,9 +3,6 @@ using System.Timers;
 
 namespace Library.Core
 {
-    using System;
-    using System.Timers;
-
     /// <summary>
     /// Polls the meter for system information and raises detect or disconnect events as the reply
     /// changes.

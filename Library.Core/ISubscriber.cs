@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace Library.Core
 {
-    using System.Collections.Generic;
-
     /// <summary>
     /// Records each subscription it makes, so it can later remove the same object from
     /// ObserversList.
@@ -29,10 +27,8 @@ namespace Library.Core
         {
             // Removes only the first subscription matching the id. The loop breaks right after
             // Remove, so the list is not enumerated after it changes.
-            foreach (Subscription regd in m_subscriptions)
+            foreach (Subscription subscription in m_subscriptions)
             {
-                Subscription subscription = regd as Subscription;
-
                 if (subscription.GetResponseId() == responseId)
                 {
                     ObserversList.Instance.Unsubscribe(subscription);

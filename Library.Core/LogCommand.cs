@@ -656,7 +656,7 @@ namespace Library.Core
                 trimMsg = trimMsg.TrimStart(new char[] { ' ', '\r', '\n', '>' });
                 // iPrevIndex is always 0 here, because it is reset at the end of every pass, so
                 // the search starts at the front of what is left of the message.
-                iIndex = trimMsg.IndexOf((char)'\n', iPrevIndex);
+                iIndex = trimMsg.IndexOf('\n', iPrevIndex);
                 if (iIndex == -1)
                 {
                     // With no further newline, the rest of the message is treated as the last
@@ -694,29 +694,20 @@ namespace Library.Core
                     if (parameter.CompareTo("pH") == 0)//pH
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            // The record ids are fixed per channel and parameter. Callers tell
-                            // channels apart by these ids, because pH, mV and ION share a record
-                            // type across CH1 and CH2.
-                            pHLogResponseData lr = new pHLogResponseData(tokens, pHLogResponseData.CH1_pH_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        // The record ids are fixed per channel and parameter. Callers tell
+                        // channels apart by these ids, because pH, mV and ION share a record
+                        // type across CH1 and CH2.
+                        m_RespList.Add(new pHLogResponseData(tokens, pHLogResponseData.CH1_pH_LOG_RESPONSE_ID));
                     }
                     else if (parameter.CompareTo("mV") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            mVLogResponseData lr = new mVLogResponseData(tokens, mVLogResponseData.CH1_mV_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new mVLogResponseData(tokens, mVLogResponseData.CH1_mV_LOG_RESPONSE_ID));
                     }
                     else if (parameter.CompareTo("ION") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            IonLogResponseData lr = new IonLogResponseData(tokens, IonLogResponseData.CH1_ION_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new IonLogResponseData(tokens, IonLogResponseData.CH1_ION_LOG_RESPONSE_ID));
                     }
                 }
                 else if (channel.CompareTo("CH2") == 0)
@@ -724,26 +715,17 @@ namespace Library.Core
                     if (parameter.CompareTo("pH") == 0)//pH
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            pHLogResponseData lr = new pHLogResponseData(tokens, pHLogResponseData.CH2_pH_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new pHLogResponseData(tokens, pHLogResponseData.CH2_pH_LOG_RESPONSE_ID));
                     }
                     else if (parameter.CompareTo("mV") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            mVLogResponseData lr = new mVLogResponseData(tokens, mVLogResponseData.CH2_mV_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new mVLogResponseData(tokens, mVLogResponseData.CH2_mV_LOG_RESPONSE_ID));
                     }
                     else if (parameter.CompareTo("ION") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            IonLogResponseData lr = new IonLogResponseData(tokens, IonLogResponseData.CH2_ION_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new IonLogResponseData(tokens, IonLogResponseData.CH2_ION_LOG_RESPONSE_ID));
                     }
                 }
                 else if (channel.CompareTo("CH3") == 0)
@@ -751,34 +733,22 @@ namespace Library.Core
                     if (parameter.CompareTo("DO") == 0)//DO
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            DOLogResponseData lr = new DOLogResponseData(tokens, DOLogResponseData.CH3_DO_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new DOLogResponseData(tokens, DOLogResponseData.CH3_DO_LOG_RESPONSE_ID));
                     }
                     else if (parameter.CompareTo("BOD") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            BODLogResponseData lr = new BODLogResponseData(tokens, BODLogResponseData.CH3_BOD_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new BODLogResponseData(tokens, BODLogResponseData.CH3_BOD_LOG_RESPONSE_ID));
                     }
                     else if (parameter.CompareTo("OUR") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            OURLogResponseData lr = new OURLogResponseData(tokens, OURLogResponseData.CH3_OUR_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new OURLogResponseData(tokens, OURLogResponseData.CH3_OUR_LOG_RESPONSE_ID));
                     }
                     else if (parameter.CompareTo("SOUR") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            SOURLogResponseData lr = new SOURLogResponseData(tokens, SOURLogResponseData.CH3_SOUR_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new SOURLogResponseData(tokens, SOURLogResponseData.CH3_SOUR_LOG_RESPONSE_ID));
                     }
                 }
                 else if (channel.CompareTo("CH4") == 0)
@@ -786,34 +756,22 @@ namespace Library.Core
                     if (parameter.CompareTo("COND") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            CondLogResponseData lr = new CondLogResponseData(tokens, CondLogResponseData.CH4_COND_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new CondLogResponseData(tokens, CondLogResponseData.CH4_COND_LOG_RESPONSE_ID));
                     }
                     else if (parameter.CompareTo("RES") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            ResistLogResponseData lr = new ResistLogResponseData(tokens, ResistLogResponseData.CH4_RESIST_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new ResistLogResponseData(tokens, ResistLogResponseData.CH4_RESIST_LOG_RESPONSE_ID));
                     }
                     else if (parameter.CompareTo("SAL") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            SalLogResponseData lr = new SalLogResponseData(tokens, SalLogResponseData.CH4_SAL_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new SalLogResponseData(tokens, SalLogResponseData.CH4_SAL_LOG_RESPONSE_ID));
                     }
                     else if (parameter.CompareTo("TDS") == 0)
                     {
                         tokens = Parser.ParseMessage(strLine);
-                        {
-                            TDSLogResponseData lr = new TDSLogResponseData(tokens, TDSLogResponseData.CH4_TDS_LOG_RESPONSE_ID);
-                            m_RespList.Add(lr);
-                        }
+                        m_RespList.Add(new TDSLogResponseData(tokens, TDSLogResponseData.CH4_TDS_LOG_RESPONSE_ID));
                     }
                 }
             }

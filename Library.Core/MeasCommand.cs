@@ -28,7 +28,7 @@ namespace Library.Core
         /// <summary>
         /// default constructor
         /// </summary>
-        internal MeasCommand() : base((int)MeasCommand.MEAS_COMMAND_ID) 
+        internal MeasCommand() : base(MeasCommand.MEAS_COMMAND_ID) 
         {
             // Each parse appends to this list, so one instance gathers the results of every reply
             // it is handed.
@@ -53,7 +53,7 @@ namespace Library.Core
 
         static double measRate = 3.0;
         
-        internal MeasCommand(int mode) : base((int)MeasCommand.MEAS_COMMAND_ID)
+        internal MeasCommand(int mode) : base(MeasCommand.MEAS_COMMAND_ID)
         {
             m_RespList = new List<IResponseData>();
         }
@@ -134,7 +134,7 @@ namespace Library.Core
                         pHMeasRespData measCh1_pH = new pHMeasRespData(newData, pHMeasRespData.CH1_pH_MEAS_RESPONSE_ID);
 
                         measCh1_pH.m_pHMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh1_pH);
+                        m_RespList.Add(measCh1_pH);
                         // GetLastIndex is the last token consumed, so the rest begins at
                         // GetLastIndex + 1. With no token left, the next channel gets nothing.
                         if ((newData.Length - (measCh1_pH.GetLastIndex() + 1)) > 0)
@@ -147,7 +147,7 @@ namespace Library.Core
                         mVMeasRespData measCh1_mV = new mVMeasRespData(newData, mVMeasRespData.CH1_mV_MEAS_RESPONSE_ID);
 
                         measCh1_mV.m_mVMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh1_mV);
+                        m_RespList.Add(measCh1_mV);
                         if ((newData.Length - (measCh1_mV.GetLastIndex() + 1)) > 0)
                         {
                             dataCh2 = new string[newData.Length - (measCh1_mV.GetLastIndex() + 1)];
@@ -158,7 +158,7 @@ namespace Library.Core
                         IonMeasRespData measCh1_Ion = new IonMeasRespData(newData, IonMeasRespData.CH1_ION_MEAS_RESPONSE_ID);
 
                         measCh1_Ion.m_IonMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh1_Ion);
+                        m_RespList.Add(measCh1_Ion);
                         if ((newData.Length - (measCh1_Ion.GetLastIndex() + 1)) > 0)
                         {
                             dataCh2 = new string[newData.Length - (measCh1_Ion.GetLastIndex() + 1)];
@@ -171,25 +171,25 @@ namespace Library.Core
                         CondMeasRespData measCh1_Cond = new CondMeasRespData(newData, CondMeasRespData.COND_MEAS_RESPONSE_ID);
 
                         measCh1_Cond.m_CondMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh1_Cond);
+                        m_RespList.Add(measCh1_Cond);
                         break;
                     case (int)MeasType.RESIST:
                         ResistMeasRespData measCh1_Resist = new ResistMeasRespData(newData, ResistMeasRespData.RESIST_MEAS_RESPONSE_ID);
 
                         measCh1_Resist.m_ResistMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh1_Resist);
+                        m_RespList.Add(measCh1_Resist);
                         break;
                     case (int)MeasType.TDS:
                         TDSMeasRespData measCh1_TDS = new TDSMeasRespData(newData, TDSMeasRespData.TDS_MEAS_RESPONSE_ID);
 
                         measCh1_TDS.m_TdsMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh1_TDS);
+                        m_RespList.Add(measCh1_TDS);
                         break;
                     case (int)MeasType.SALT:
                         SalMeasRespData measCh1_Sal = new SalMeasRespData(newData, SalMeasRespData.SAL_MEAS_RESPONSE_ID);
 
                         measCh1_Sal.m_SalMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh1_Sal);
+                        m_RespList.Add(measCh1_Sal);
                         break;
                     // DO and BOD on channel 1 hand their remaining tokens straight to dataCh4,
                     // skipping channels 2 and 3.
@@ -197,7 +197,7 @@ namespace Library.Core
                         DOMeasRespData measCh1_DO = new DOMeasRespData(newData, DOMeasRespData.DO_MEAS_RESPONSE_ID);
 
                         measCh1_DO.m_DOMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh1_DO);
+                        m_RespList.Add(measCh1_DO);
                         if ((newData.Length - (measCh1_DO.GetLastIndex() + 1)) > 0)
                         {
                             dataCh4 = new string[newData.Length - (measCh1_DO.GetLastIndex() + 1)];
@@ -208,7 +208,7 @@ namespace Library.Core
                         BODMeasRespData measCh1_BOD = new BODMeasRespData(newData, BODMeasRespData.BOD_MEAS_RESPONSE_ID);
 
                         measCh1_BOD.m_BODMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh1_BOD);
+                        m_RespList.Add(measCh1_BOD);
                         if ((newData.Length - (measCh1_BOD.GetLastIndex() + 1)) > 0)
                         {
                             dataCh4 = new string[newData.Length - (measCh1_BOD.GetLastIndex() + 1)];
@@ -233,7 +233,7 @@ namespace Library.Core
                         pHMeasRespData measCh2_pH = new pHMeasRespData(dataCh2, pHMeasRespData.CH2_pH_MEAS_RESPONSE_ID);
 
                         measCh2_pH.m_pHMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh2_pH);
+                        m_RespList.Add(measCh2_pH);
                         if ((dataCh2.Length - (measCh2_pH.GetLastIndex() + 1)) > 0)
                         {
                             dataCh3 = new string[dataCh2.Length - (measCh2_pH.GetLastIndex() + 1)];
@@ -244,7 +244,7 @@ namespace Library.Core
                         mVMeasRespData measCh2_mV = new mVMeasRespData(dataCh2, mVMeasRespData.CH2_mV_MEAS_RESPONSE_ID);
 
                         measCh2_mV.m_mVMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh2_mV);
+                        m_RespList.Add(measCh2_mV);
                         if ((dataCh2.Length - (measCh2_mV.GetLastIndex() + 1)) > 0)
                         {
                             dataCh3 = new string[dataCh2.Length - (measCh2_mV.GetLastIndex() + 1)];
@@ -255,7 +255,7 @@ namespace Library.Core
                         IonMeasRespData measCh2_Ion = new IonMeasRespData(dataCh2, IonMeasRespData.CH2_ION_MEAS_RESPONSE_ID);
 
                         measCh2_Ion.m_IonMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh2_Ion);
+                        m_RespList.Add(measCh2_Ion);
                         if ((dataCh2.Length - (measCh2_Ion.GetLastIndex() + 1)) > 0)
                         {
                             dataCh3 = new string[dataCh2.Length - (measCh2_Ion.GetLastIndex() + 1)];
@@ -277,7 +277,7 @@ namespace Library.Core
                         DOMeasRespData measCh3_DO = new DOMeasRespData(dataCh3, DOMeasRespData.DO_MEAS_RESPONSE_ID);
 
                         measCh3_DO.m_DOMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh3_DO);
+                        m_RespList.Add(measCh3_DO);
                         if ((dataCh3.Length - (measCh3_DO.GetLastIndex() + 1)) > 0)
                         {
                             dataCh4 = new string[dataCh3.Length - (measCh3_DO.GetLastIndex() + 1)];
@@ -288,7 +288,7 @@ namespace Library.Core
                         BODMeasRespData measCh3_BOD = new BODMeasRespData(dataCh3, BODMeasRespData.BOD_MEAS_RESPONSE_ID);
 
                         measCh3_BOD.m_BODMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh3_BOD);
+                        m_RespList.Add(measCh3_BOD);
                         if ((dataCh3.Length - (measCh3_BOD.GetLastIndex() + 1)) > 0)
                         {
                             dataCh4 = new string[dataCh3.Length - (measCh3_BOD.GetLastIndex() + 1)];
@@ -299,7 +299,7 @@ namespace Library.Core
                         OURMeasRespData measCh3_OUR = new OURMeasRespData(dataCh3, OURMeasRespData.OUR_MEAS_RESPONSE_ID);
 
                         measCh3_OUR.m_OURMeasData.SetHeader(measHeader);
-                        m_RespList.Add((IResponseData)measCh3_OUR);
+                        m_RespList.Add(measCh3_OUR);
                         if ((dataCh3.Length - (measCh3_OUR.GetLastIndex() + 1)) > 0)
                         {
                             dataCh4 = new string[dataCh3.Length - (measCh3_OUR.GetLastIndex() + 1)];
@@ -311,7 +311,7 @@ namespace Library.Core
 
                         measCh3_SOUR.m_SOURMeasData.SetHeader(measHeader);
 
-                        m_RespList.Add((IResponseData)measCh3_SOUR);
+                        m_RespList.Add(measCh3_SOUR);
                         if ((dataCh3.Length - (measCh3_SOUR.GetLastIndex() + 1)) > 0)
                         {
                             dataCh4 = new string[dataCh3.Length - (measCh3_SOUR.GetLastIndex() + 1)];

@@ -1067,7 +1067,7 @@ namespace Library.Core
                     this.waitingForResponse = true;
                     this.nextCmd = 0;
                     this.respWaitCount = RESP_WAIT_COUNT;
-                    Console.WriteLine(DateTime.Now.ToLongTimeString().ToString());
+                    Console.WriteLine(DateTime.Now.ToLongTimeString());
 
                     if (!DataManager.CurrentInstance.RetrieveMeasurementData(true))
                     {

@@ -352,8 +352,6 @@ namespace Library.Core
         /// </summary>
         private void comPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {            
-            List<byte> rxData = new List<byte>();            
-
             string readbuf = comPort.ReadExisting();
 
              if (readbuf.Length == 0)
@@ -450,17 +448,13 @@ namespace Library.Core
                 {
                     #region "Clean Response"
                     //Keep response part and trim command echo part
-                 
-                    string cmd = CurCommand;
-                    string target = buffer;
-
 
                     // Removes the echoed command and everything before it. The reply is kept whole
                     // when no echo is found.
-                    int foundIndex = target.IndexOf(cmd);
+                    int foundIndex = buffer.IndexOf(CurCommand);
                     if (foundIndex >= 0)
                     {
-                        buffer = target.Substring(foundIndex + cmd.Length);
+                        buffer = buffer.Substring(foundIndex + CurCommand.Length);
                     }                
 
 
@@ -1162,7 +1156,7 @@ namespace Library.Core
                     nHour1 = nHour + 12;
                 }
 
-                lTime = (long)(nHour1 * 60 * 60 + nMin * 60 + nSec);
+                lTime = nHour1 * 60 * 60 + nMin * 60 + nSec;
             }
             else if (Time_Data.IndexOf("AM") >= 0)
             {
@@ -1179,14 +1173,14 @@ namespace Library.Core
                     nHour1 = nHour;
                 }
 
-                lTime = (long)(nHour1 * 60 * 60 + nMin * 60 + nSec);
+                lTime = nHour1 * 60 * 60 + nMin * 60 + nSec;
             }
             else
             {
                 nSec = Convert.ToInt32(T2[2]);
-                lTime = (long)(nHour * 60 * 60 + nMin * 60 + nSec);
+                lTime = nHour * 60 * 60 + nMin * 60 + nSec;
             }
-            return (long)lTime;
+            return lTime;
         }
 
         bool Is12HoursFormat(string strDateTime)
@@ -1242,13 +1236,13 @@ namespace Library.Core
     // are put back as µ and ˚.
     for (int i=0;i<xtemp.Length;i++)
     {
-        if (xtemp[i] == (byte)230)
+        if (xtemp[i] == 230)
         {
             readbuf = readbuf.Remove(i,1);
             readbuf = readbuf.Insert(i, "µ");
         }
 
-        if (xtemp[i] == (byte)248)
+        if (xtemp[i] == 248)
         {
             readbuf = readbuf.Remove(i, 1);
             readbuf = readbuf.Insert(i, "˚");
@@ -1350,13 +1344,13 @@ namespace Library.Core
 
     for (int i=0;i<xtemp.Length;i++)
     {
-        if (xtemp[i] == (byte)230)
+        if (xtemp[i] == 230)
         {
             readbuf = readbuf.Remove(i,1);
             readbuf = readbuf.Insert(i, "µ");
         }
 
-        if (xtemp[i] == (byte)248)
+        if (xtemp[i] == 248)
         {
             readbuf = readbuf.Remove(i, 1);
             readbuf = readbuf.Insert(i, "˚");

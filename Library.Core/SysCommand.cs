@@ -37,9 +37,8 @@ namespace Library.Core
                 // If there is no space, IndexOf returns -1 and Substring throws, so the catch
                 // leaves the name empty while m_strModel keeps the full text.
                 int index = m_strDeviceName.IndexOf(' ');
-                m_strModel = m_strDeviceName.Substring(0);
-                string name = m_strDeviceName.Substring(0, index);
-                m_strDeviceName = name;
+                m_strModel = m_strDeviceName;
+                m_strDeviceName = m_strDeviceName.Substring(0, index);
                 m_strDeviceName = m_strDeviceName.TrimStart(new char[] { ' ', '\r', '\n', '>' });
             }
             catch (Exception)
@@ -98,8 +97,7 @@ namespace Library.Core
             string[] tokens = Parser.ParseMessage(message);
 
             //create SysResponseData from token and add to response list
-            SysResponseData data = new SysResponseData(tokens);
-            m_RespList.Add(data);
+            m_RespList.Add(new SysResponseData(tokens));
 
             return m_RespList;
         }
