@@ -217,7 +217,7 @@ namespace TelveNix
             CoreComponent core = CoreComponent.Instance;
             // If the channel cannot be opened, only commError changes. Detection is still started
             // below.
-            if (!core.OpenCommunicationChannel(0, ref this.MeterDisconnectedEvent))
+            if (!core.OpenCommunicationChannel((int)Protocol.RS232, ref this.MeterDisconnectedEvent))
             {
                 commError = "COM not available";
             }
@@ -294,7 +294,7 @@ namespace TelveNix
                         LABEL_INFO.Text = "Requesting data from Device";
                         // Only model codes 1 and 2 touch the meter picture panel. Any other code
                         // leaves the panel as it is.
-                        if (GlobalData.MeterInfo.GetMeterModel() == 2)
+                        if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
                         {
                             // This code is already on the UI thread, so this Invoke runs the
                             // delegate inline.
@@ -320,7 +320,7 @@ namespace TelveNix
                                 }
                             }));
                         }
-                        else if (GlobalData.MeterInfo.GetMeterModel() == 1)
+                        else if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.XL)
                         {
                             PANEL_METER_IMAGE.Invoke((EventHandler)((ju, dfg) =>
                             {
@@ -439,7 +439,7 @@ namespace TelveNix
                 return;
             }
 
-            if (GlobalData.MeterInfo.GetMeterModel() == 2)
+            if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
             {
                 
                 PANEL_METER_IMAGE.Invoke((EventHandler)(delegate(object p, EventArgs s)
@@ -463,7 +463,7 @@ namespace TelveNix
                     }
                 }));
             }
-            else if (GlobalData.MeterInfo.GetMeterModel() == 1)
+            else if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.XL)
             {
                 
                 PANEL_METER_IMAGE.Invoke((EventHandler)(delegate(object p, EventArgs s)
@@ -510,9 +510,9 @@ namespace TelveNix
                             }
                             // Layouts are added to Base_Panel once and afterwards only shown or
                             // hidden.
-                            if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)View_SChannel))
+                            if (!Base_Panel.Controls.Contains(View_SChannel))
                             {
-                                Base_Panel.Controls.Add((System.Windows.Forms.Control)View_SChannel);
+                                Base_Panel.Controls.Add(View_SChannel);
                             }
                             // Tabs are rebuilt from scratch so they match exactly the channels
                             // enabled now, in channel order.
@@ -574,9 +574,9 @@ namespace TelveNix
                             {
                                 Base_Panel.Controls.Clear();
                             }
-                            if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)View_DualChannel))
+                            if (!Base_Panel.Controls.Contains(View_DualChannel))
                             {
-                                Base_Panel.Controls.Add((System.Windows.Forms.Control)View_DualChannel);
+                                Base_Panel.Controls.Add(View_DualChannel);
                             }
                             View_DualChannel.ClearAllTABItems();
                             if (SysDB.Channel_1)
@@ -633,9 +633,9 @@ namespace TelveNix
                             {
                                 Base_Panel.Controls.Clear();
                             }
-                            if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)View_TriChannel))
+                            if (!Base_Panel.Controls.Contains(View_TriChannel))
                             {
-                                Base_Panel.Controls.Add((System.Windows.Forms.Control)View_TriChannel);
+                                Base_Panel.Controls.Add(View_TriChannel);
                             }
 
                             View_TriChannel.ClearAllTABItems();
@@ -692,9 +692,9 @@ namespace TelveNix
                             {
                                 Base_Panel.Controls.Clear();
                             }
-                            if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)View_QuChannel))
+                            if (!Base_Panel.Controls.Contains(View_QuChannel))
                             {
-                                Base_Panel.Controls.Add((System.Windows.Forms.Control)View_QuChannel);
+                                Base_Panel.Controls.Add(View_QuChannel);
                             }
                             View_QuChannel.ClearAllTABItems();
                             if (SysDB.Channel_1)
@@ -754,7 +754,7 @@ namespace TelveNix
             int count = 1;
             
             // This handler needs GlobalData.MeterInfo to be set when the mode packet arrives.
-            if (GlobalData.MeterInfo.GetMeterModel() == 2)
+            if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.AB)
             {
                 PANEL_METER_IMAGE.Invoke((EventHandler)(delegate(object p, EventArgs s)
                 {
@@ -777,7 +777,7 @@ namespace TelveNix
                     }
                 }));
             }
-            else if (GlobalData.MeterInfo.GetMeterModel() == 1)
+            else if (GlobalData.MeterInfo.GetMeterModel() == DeviceData.XL)
             {
                 PANEL_METER_IMAGE.Invoke((EventHandler)(delegate(object p, EventArgs s)
                 {
@@ -824,9 +824,9 @@ namespace TelveNix
                                     // rebuilds leave the added layouts in place.
                                     Base_Panel.Controls.Clear();
                                 }
-                                if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)View_SChannel))
+                                if (!Base_Panel.Controls.Contains(View_SChannel))
                                 {
-                                    Base_Panel.Controls.Add((System.Windows.Forms.Control)View_SChannel);
+                                    Base_Panel.Controls.Add(View_SChannel);
                                 }
 
                                 // Tabs are rebuilt from the modes DataHandler has just written to
@@ -885,9 +885,9 @@ namespace TelveNix
                                 {
                                     Base_Panel.Controls.Clear();
                                 }
-                                if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)View_DualChannel))
+                                if (!Base_Panel.Controls.Contains(View_DualChannel))
                                 {
-                                    Base_Panel.Controls.Add((System.Windows.Forms.Control)View_DualChannel);
+                                    Base_Panel.Controls.Add(View_DualChannel);
                                 }
 
                                 View_DualChannel.ClearAllTABItems();
@@ -947,9 +947,9 @@ namespace TelveNix
                                 {
                                     Base_Panel.Controls.Clear();
                                 }
-                                if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)View_TriChannel))
+                                if (!Base_Panel.Controls.Contains(View_TriChannel))
                                 {
-                                    Base_Panel.Controls.Add((System.Windows.Forms.Control)View_TriChannel);
+                                    Base_Panel.Controls.Add(View_TriChannel);
                                 }
 
                                 View_TriChannel.ClearAllTABItems();
@@ -1010,9 +1010,9 @@ namespace TelveNix
                                 {
                                     Base_Panel.Controls.Clear();
                                 }
-                                if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)View_QuChannel))
+                                if (!Base_Panel.Controls.Contains(View_QuChannel))
                                 {
-                                    Base_Panel.Controls.Add((System.Windows.Forms.Control)View_QuChannel);
+                                    Base_Panel.Controls.Add(View_QuChannel);
                                 }
 
                                 View_QuChannel.ClearAllTABItems();
@@ -1071,7 +1071,7 @@ namespace TelveNix
 
             if (data.Channel == DataReceivedEventArgs.CH1)
             {
-                if (DeviceMode.Instance.CH1 == 1)
+                if (DeviceMode.Instance.CH1 == (int)MeasType.PH)
                 {
                     SysDB.UserName = pHDataCh1.m_strUserId;
                     SysDB.CompanyName = pHDataCh1.m_strCompany;
@@ -1082,7 +1082,7 @@ namespace TelveNix
                         g_CurrentView.UpdateOnlineData_pH_Ch1(pHDataCh1);
                     }
                 }
-                else if (DeviceMode.Instance.CH1 == 2)
+                else if (DeviceMode.Instance.CH1 == (int)MeasType.MV)
                 {
                     SysDB.UserName = mVDataCh1.m_strUserId;
                     SysDB.CompanyName = mVDataCh1.m_strCompany;
@@ -1092,7 +1092,7 @@ namespace TelveNix
                         g_CurrentView.UpdateOnlineData_mV_Ch1(mVDataCh1);
                     }
                 }
-                else if (DeviceMode.Instance.CH1 == 3)
+                else if (DeviceMode.Instance.CH1 == (int)MeasType.ION)
                 {
                     SysDB.UserName = ionDataCh1.m_strUserId;
                     SysDB.CompanyName = ionDataCh1.m_strCompany;
@@ -1104,7 +1104,7 @@ namespace TelveNix
             }
             else if (data.Channel == DataReceivedEventArgs.CH2)
             {
-                if (DeviceMode.Instance.CH2 == 1)
+                if (DeviceMode.Instance.CH2 == (int)MeasType.PH)
                 {
                     SysDB.UserName = pHDataCh2.m_strUserId;
                     SysDB.CompanyName = pHDataCh2.m_strCompany;
@@ -1113,7 +1113,7 @@ namespace TelveNix
                         g_CurrentView.UpdateOnlineData_pH_Ch2(pHDataCh2);
                     }
                 }
-                else if (DeviceMode.Instance.CH2 == 2)
+                else if (DeviceMode.Instance.CH2 == (int)MeasType.MV)
                 {
                     SysDB.UserName = mVDataCh2.m_strUserId;
                     SysDB.CompanyName = mVDataCh2.m_strCompany;
@@ -1122,7 +1122,7 @@ namespace TelveNix
                         g_CurrentView.UpdateOnlineData_mV_Ch2(mVDataCh2);
                     }
                 }
-                else if (DeviceMode.Instance.CH2 == 3)
+                else if (DeviceMode.Instance.CH2 == (int)MeasType.ION)
                 {
                     SysDB.UserName = ionDataCh2.m_strUserId;
                     SysDB.CompanyName = ionDataCh2.m_strCompany;
@@ -1136,7 +1136,7 @@ namespace TelveNix
             {
                 // Codes 4 to 7 are the channel-3 modes of the device-mode switch: DO, BOD, OUR and
                 // SOUR.
-                if (DeviceMode.Instance.CH1 == 4)
+                if (DeviceMode.Instance.CH1 == (int)MeasType.DO)
                 {
                     SysDB.UserName = doDataCh3.m_strUserId;
                     SysDB.CompanyName = doDataCh3.m_strCompany;
@@ -1146,7 +1146,7 @@ namespace TelveNix
                         g_CurrentView.UpdateOnlineData_DO_Ch3(doDataCh3);
                     }
                 }
-                else if (DeviceMode.Instance.CH1 == 5)
+                else if (DeviceMode.Instance.CH1 == (int)MeasType.BOD)
                 {
                     SysDB.UserName = bodDataCh3.m_strUserId;
                     SysDB.CompanyName = bodDataCh3.m_strCompany;
@@ -1155,7 +1155,7 @@ namespace TelveNix
                         g_CurrentView.UpdateOnlineData_BOD_Ch3(bodDataCh3);
                     }
                 }
-                else if (DeviceMode.Instance.CH1 == 6)
+                else if (DeviceMode.Instance.CH1 == (int)MeasType.OUR)
                 {
                     SysDB.UserName = ourDataCh3.m_strUserId;
                     SysDB.CompanyName = ourDataCh3.m_strCompany;
@@ -1164,7 +1164,7 @@ namespace TelveNix
                         g_CurrentView.UpdateOnlineData_OUR_Ch3(ourDataCh3);
                     }
                 }
-                else if (DeviceMode.Instance.CH1 == 7)
+                else if (DeviceMode.Instance.CH1 == (int)MeasType.SOUR)
                 {
                     SysDB.UserName = sourDataCh3.m_strUserId;
                     SysDB.CompanyName = sourDataCh3.m_strCompany;
@@ -1178,7 +1178,7 @@ namespace TelveNix
             {
                 // Codes 8 to 11 are the channel-4 modes. Code 10 is TDS and code 11 is salinity,
                 // as in DataHandler.Callback.
-                if (DeviceMode.Instance.CH1 == 8)
+                if (DeviceMode.Instance.CH1 == (int)MeasType.COND)
                 {
                     SysDB.UserName = condDataCh4.m_strUserId;
                     SysDB.CompanyName = condDataCh4.m_strCompany;
@@ -1187,7 +1187,7 @@ namespace TelveNix
                         g_CurrentView.UpdateOnlineData_COND_Ch4(condDataCh4);
                     }
                 }
-                else if (DeviceMode.Instance.CH1 == 9)
+                else if (DeviceMode.Instance.CH1 == (int)MeasType.RESIST)
                 {
                     SysDB.UserName = resDataCh4.m_strUserId;
                     SysDB.CompanyName = resDataCh4.m_strCompany;
@@ -1196,7 +1196,7 @@ namespace TelveNix
                         g_CurrentView.UpdateOnlineData_RES_Ch4(resDataCh4);
                     }
                 }
-                else if (DeviceMode.Instance.CH1 == 11)
+                else if (DeviceMode.Instance.CH1 == (int)MeasType.SALT)
                 {
                     SysDB.UserName = salDataCh4.m_strUserId;
                     SysDB.CompanyName = salDataCh4.m_strCompany;
@@ -1205,7 +1205,7 @@ namespace TelveNix
                         g_CurrentView.UpdateOnlineData_SAL_Ch4(salDataCh4);
                     }
                 }
-                else if (DeviceMode.Instance.CH1 == 10)
+                else if (DeviceMode.Instance.CH1 == (int)MeasType.TDS)
                 {
                     SysDB.UserName = tdsDataCh4.m_strUserId;
                     SysDB.CompanyName = tdsDataCh4.m_strCompany;
@@ -1236,8 +1236,7 @@ namespace TelveNix
                         lastConnectedMeter = latestConnectedMeter;
                         if (lastConnectedMeter != null)
                         {
-                            int sys_Data = (int)lastConnectedMeter.GetMeterModel();
-                            Update_ModelData(sys_Data);
+                            Update_ModelData(lastConnectedMeter.GetMeterModel());
                         }
                     }
                     catch (Exception ex)
@@ -1270,7 +1269,6 @@ namespace TelveNix
             {
                 var ar2 = (System.Runtime.Remoting.Messaging.AsyncResult)ar;
                 var caller = (MainForm.DataReceivedEventHandler)(ar2.AsyncDelegate);
-                var asyncOp = (AsyncOperation)ar.AsyncState;
 
                 // finishes the async operation
                 caller.EndInvoke(ar);
@@ -1327,22 +1325,22 @@ namespace TelveNix
             {
                 myParent = parent;
 
-                SubscribeFor(232); // system data
-                SubscribeFor(249); // device mode
-                SubscribeFor(235); // pH channel 1
-                SubscribeFor(237); // mV channel 1
-                SubscribeFor(239); // ISE channel 1
-                SubscribeFor(236); // pH channel 2
-                SubscribeFor(238); // mV channel 2
-                SubscribeFor(240); // ISE channel 2
-                SubscribeFor(241); // DO
-                SubscribeFor(242); // BOD
-                SubscribeFor(243); // OUR
-                SubscribeFor(244); // SOUR
-                SubscribeFor(245); // COND
-                SubscribeFor(246); // RES
-                SubscribeFor(247); // TDS
-                SubscribeFor(248); // SAL
+                SubscribeFor(SysResponseData.SYS_RESPONSE_ID);
+                SubscribeFor(DeviceModeResponseData.DEVICE_MODE_RESPONSE_ID);
+                SubscribeFor(pHMeasRespData.CH1_pH_MEAS_RESPONSE_ID);
+                SubscribeFor(mVMeasRespData.CH1_mV_MEAS_RESPONSE_ID);
+                SubscribeFor(IonMeasRespData.CH1_ION_MEAS_RESPONSE_ID);
+                SubscribeFor(pHMeasRespData.CH2_pH_MEAS_RESPONSE_ID);
+                SubscribeFor(mVMeasRespData.CH2_mV_MEAS_RESPONSE_ID);
+                SubscribeFor(IonMeasRespData.CH2_ION_MEAS_RESPONSE_ID);
+                SubscribeFor(DOMeasRespData.DO_MEAS_RESPONSE_ID);
+                SubscribeFor(BODMeasRespData.BOD_MEAS_RESPONSE_ID);
+                SubscribeFor(OURMeasRespData.OUR_MEAS_RESPONSE_ID);
+                SubscribeFor(SOURMeasRespData.SOUR_MEAS_RESPONSE_ID);
+                SubscribeFor(CondMeasRespData.COND_MEAS_RESPONSE_ID);
+                SubscribeFor(ResistMeasRespData.RESIST_MEAS_RESPONSE_ID);
+                SubscribeFor(TDSMeasRespData.TDS_MEAS_RESPONSE_ID);
+                SubscribeFor(SalMeasRespData.SAL_MEAS_RESPONSE_ID);
                 
                 // Zero means the first packet on each channel is shown without waiting.
                 ch1UpdateCounter = 0;
@@ -1365,7 +1363,7 @@ namespace TelveNix
 
                 switch (respId)
                 {
-                    case 249: // device mode
+                    case DeviceModeResponseData.DEVICE_MODE_RESPONSE_ID:
                         // The four modes are copied first so that only a real change raises
                         // ModeUpdateReceived. A repeated packet with the same code does nothing.
                         tempCh1Mode = myParent.SysDB.CurMode_Ch1;
@@ -1380,99 +1378,99 @@ namespace TelveNix
                         // was.
                         switch (modRespData.CH1)
                         {
-                            case 1: // pH
+                            case (int)MeasType.PH:
                                 myParent.SysDB.Channel_1 = true;
-                                myParent.SysDB.CurMode_Ch1 = 1;
+                                myParent.SysDB.CurMode_Ch1 = (int)eDATA_MODE.mode_pH;
                                 myParent.SysDB.Channel_4 = false;
                                 myParent.SysDB.Channel_3 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
                                 myParent.SysDB.CurMode_Ch3 = 0;
                                 myParent.SysDB.CurMode_Ch4 = 0;
                                 break;
-                            case 2: // mV
+                            case (int)MeasType.MV:
                                 myParent.SysDB.Channel_1 = true;
-                                myParent.SysDB.CurMode_Ch1 = 2;
+                                myParent.SysDB.CurMode_Ch1 = (int)eDATA_MODE.mode_mV;
                                 myParent.SysDB.Channel_4 = false;
                                 myParent.SysDB.Channel_3 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
                                 myParent.SysDB.CurMode_Ch3 = 0;
                                 myParent.SysDB.CurMode_Ch4 = 0;
                                 break;
-                            case 3: // ISE
+                            case (int)MeasType.ION:
                                 myParent.SysDB.Channel_1 = true;
-                                myParent.SysDB.CurMode_Ch1 = 3;
+                                myParent.SysDB.CurMode_Ch1 = (int)eDATA_MODE.mode_ION;
                                 myParent.SysDB.Channel_4 = false;
                                 myParent.SysDB.Channel_3 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
                                 myParent.SysDB.CurMode_Ch3 = 0;
                                 myParent.SysDB.CurMode_Ch4 = 0;
                                 break;
-                            case 8: // COND
+                            case (int)MeasType.COND:
                                 myParent.SysDB.Channel_4 = true;
-                                myParent.SysDB.CurMode_Ch4 = 1;
+                                myParent.SysDB.CurMode_Ch4 = (int)eDATA_MODE_CH4.mode_COND;
                                 myParent.SysDB.Channel_1 = false;
                                 myParent.SysDB.Channel_3 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
                                 myParent.SysDB.CurMode_Ch3 = 0;
                                 myParent.SysDB.CurMode_Ch1 = 0;
                                 break;
-                            case 9: // RES
+                            case (int)MeasType.RESIST:
                                 myParent.SysDB.Channel_4 = true;
-                                myParent.SysDB.CurMode_Ch4 = 2;
+                                myParent.SysDB.CurMode_Ch4 = (int)eDATA_MODE_CH4.mode_RES;
                                 myParent.SysDB.Channel_1 = false;
                                 myParent.SysDB.Channel_3 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
                                 myParent.SysDB.CurMode_Ch3 = 0;
                                 myParent.SysDB.CurMode_Ch1 = 0;
                                 break;
-                            case 11: // SAL
+                            case (int)MeasType.SALT:
                                 myParent.SysDB.Channel_4 = true;
-                                myParent.SysDB.CurMode_Ch4 = 3;
+                                myParent.SysDB.CurMode_Ch4 = (int)eDATA_MODE_CH4.mode_SAL;
                                 myParent.SysDB.Channel_1 = false;
                                 myParent.SysDB.Channel_3 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
                                 myParent.SysDB.CurMode_Ch3 = 0;
                                 myParent.SysDB.CurMode_Ch1 = 0;
                                 break;
-                            case 10: // TDS
+                            case (int)MeasType.TDS:
                                 myParent.SysDB.Channel_4 = true;
-                                myParent.SysDB.CurMode_Ch4 = 4;
+                                myParent.SysDB.CurMode_Ch4 = (int)eDATA_MODE_CH4.mode_TDS;
                                 myParent.SysDB.Channel_1 = false;
                                 myParent.SysDB.Channel_3 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
                                 myParent.SysDB.CurMode_Ch3 = 0;
                                 myParent.SysDB.CurMode_Ch1 = 0;
                                 break;
-                            case 4: // DO
+                            case (int)MeasType.DO:
                                 myParent.SysDB.Channel_3 = true;
-                                myParent.SysDB.CurMode_Ch3 = 1;
+                                myParent.SysDB.CurMode_Ch3 = (int)eDATA_MODE_CH3.mode_DO;
                                 myParent.SysDB.Channel_1 = false;
                                 myParent.SysDB.Channel_4 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
                                 myParent.SysDB.CurMode_Ch4 = 0;
                                 myParent.SysDB.CurMode_Ch1 = 0;
                                 break;
-                            case 7: // SOUR
+                            case (int)MeasType.SOUR:
                                 myParent.SysDB.Channel_3 = true;
-                                myParent.SysDB.CurMode_Ch3 = 4;
+                                myParent.SysDB.CurMode_Ch3 = (int)eDATA_MODE_CH3.mode_SOUR;
                                 myParent.SysDB.Channel_1 = false;
                                 myParent.SysDB.Channel_4 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
                                 myParent.SysDB.CurMode_Ch4 = 0;
                                 myParent.SysDB.CurMode_Ch1 = 0;
                                 break;
-                            case 6: // OUR
+                            case (int)MeasType.OUR:
                                 myParent.SysDB.Channel_3 = true;
-                                myParent.SysDB.CurMode_Ch3 = 3;
+                                myParent.SysDB.CurMode_Ch3 = (int)eDATA_MODE_CH3.mode_OUR;
                                 myParent.SysDB.Channel_1 = false;
                                 myParent.SysDB.Channel_4 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
                                 myParent.SysDB.CurMode_Ch4 = 0;
                                 myParent.SysDB.CurMode_Ch1 = 0;
                                 break;
-                            case 5: // BOD
+                            case (int)MeasType.BOD:
                                 myParent.SysDB.Channel_3 = true;
-                                myParent.SysDB.CurMode_Ch3 = 2;
+                                myParent.SysDB.CurMode_Ch3 = (int)eDATA_MODE_CH3.mode_BOD;
                                 myParent.SysDB.Channel_1 = false;
                                 myParent.SysDB.Channel_4 = false;
                                 myParent.SysDB.CurMode_Ch2 = 0;
@@ -1500,7 +1498,7 @@ namespace TelveNix
                             ch4UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 232: // system data
+                    case SysResponseData.SYS_RESPONSE_ID:
                         // The system packet is wrapped in a DeviceData so that meter identity can
                         // be compared with IsSameDevice.
                         SysResponseData sysRespData = (SysResponseData)responseData;
@@ -1534,7 +1532,7 @@ namespace TelveNix
                         myParent.OnlineDataReceived(new DataReceivedEventArgs(DataReceivedEventArgs.NONE));
 
                         break;
-                    case 235: // pH channel 1
+                    case pHMeasRespData.CH1_pH_MEAS_RESPONSE_ID:
                         // Each channel has one countdown, shared by all of that channel's modes.
                         // Every packet subtracts OnlineDataRateToUse, and only a packet that
                         // brings it to zero or below is stored and shown. The countdown then
@@ -1556,7 +1554,7 @@ namespace TelveNix
                             ch1UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 237: // mV channel 1
+                    case mVMeasRespData.CH1_mV_MEAS_RESPONSE_ID:
                         // Uses the same countdown as pH and ISE on channel 1.
                         ch1UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch1UpdateCounter <= 0)
@@ -1567,7 +1565,7 @@ namespace TelveNix
                             ch1UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 239: // ISE channel 1
+                    case IonMeasRespData.CH1_ION_MEAS_RESPONSE_ID:
                         ch1UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch1UpdateCounter <= 0)
                         {
@@ -1577,7 +1575,7 @@ namespace TelveNix
                             ch1UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 236: // pH channel 2
+                    case pHMeasRespData.CH2_pH_MEAS_RESPONSE_ID:
                         // Channel 2 has its own countdown, shared by its pH, mV and ISE readings.
                         ch2UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch2UpdateCounter <= 0)
@@ -1588,7 +1586,7 @@ namespace TelveNix
                             ch2UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 238: // mV channel 2
+                    case mVMeasRespData.CH2_mV_MEAS_RESPONSE_ID:
                         ch2UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch2UpdateCounter <= 0)
                         {
@@ -1598,7 +1596,7 @@ namespace TelveNix
                             ch2UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 240: // ISE channel 2
+                    case IonMeasRespData.CH2_ION_MEAS_RESPONSE_ID:
                         ch2UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch2UpdateCounter <= 0)
                         {
@@ -1608,7 +1606,7 @@ namespace TelveNix
                             ch2UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 241: // DO
+                    case DOMeasRespData.DO_MEAS_RESPONSE_ID:
                         // DO, BOD, OUR and SOUR share the channel-3 countdown.
                         ch3UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch3UpdateCounter <= 0)
@@ -1619,7 +1617,7 @@ namespace TelveNix
                             ch3UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 242: // BOD
+                    case BODMeasRespData.BOD_MEAS_RESPONSE_ID:
                         ch3UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch3UpdateCounter <= 0)
                         {
@@ -1629,7 +1627,7 @@ namespace TelveNix
                             ch3UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 243: // OUR
+                    case OURMeasRespData.OUR_MEAS_RESPONSE_ID:
                         ch3UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch3UpdateCounter <= 0)
                         {
@@ -1639,7 +1637,7 @@ namespace TelveNix
                             ch3UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 244: // SOUR
+                    case SOURMeasRespData.SOUR_MEAS_RESPONSE_ID:
                         ch3UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch3UpdateCounter <= 0)
                         {
@@ -1649,7 +1647,7 @@ namespace TelveNix
                             ch3UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 245: // COND
+                    case CondMeasRespData.COND_MEAS_RESPONSE_ID:
                         // Conductivity, resistivity, TDS and salinity share the channel-4
                         // countdown.
                         ch4UpdateCounter -= GlobalData.OnlineDataRateToUse;
@@ -1661,7 +1659,7 @@ namespace TelveNix
                             ch4UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 246: // RES
+                    case ResistMeasRespData.RESIST_MEAS_RESPONSE_ID:
                         ch4UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch4UpdateCounter <= 0)
                         {
@@ -1671,7 +1669,7 @@ namespace TelveNix
                             ch4UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 247: // TDS
+                    case TDSMeasRespData.TDS_MEAS_RESPONSE_ID:
                         ch4UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch4UpdateCounter <= 0)
                         {
@@ -1681,7 +1679,7 @@ namespace TelveNix
                             ch4UpdateCounter = GlobalData.UpdateRateToUse;
                         }
                         break;
-                    case 248: // SAL
+                    case SalMeasRespData.SAL_MEAS_RESPONSE_ID:
                         ch4UpdateCounter -= GlobalData.OnlineDataRateToUse;
                         if (ch4UpdateCounter <= 0)
                         {
@@ -1776,9 +1774,9 @@ namespace TelveNix
                 Base_Panel.Controls.Remove(g_CurrentView);
             }             
             
-            if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)ReportPage))
+            if (!Base_Panel.Controls.Contains(ReportPage))
             {
-                Base_Panel.Controls.Add((System.Windows.Forms.Control)ReportPage);
+                Base_Panel.Controls.Add(ReportPage);
             }
             ReportPage.Dock = System.Windows.Forms.DockStyle.Fill;
             ReportPage.Focus();
@@ -1820,9 +1818,9 @@ namespace TelveNix
                 Base_Panel.Controls.Remove(g_CurrentView);
             }
 
-            if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)ReportPage))
+            if (!Base_Panel.Controls.Contains(ReportPage))
             {
-                Base_Panel.Controls.Add((System.Windows.Forms.Control)ReportPage);
+                Base_Panel.Controls.Add(ReportPage);
             }
             ReportPage.Dock = System.Windows.Forms.DockStyle.Fill;
             ReportPage.Focus();
@@ -1856,9 +1854,9 @@ namespace TelveNix
                 Base_Panel.Controls.Remove(g_CurrentView);
             }
             
-            if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)ReportPage))
+            if (!Base_Panel.Controls.Contains(ReportPage))
             {
-                Base_Panel.Controls.Add((System.Windows.Forms.Control)ReportPage);
+                Base_Panel.Controls.Add(ReportPage);
             }
             ReportPage.Dock = System.Windows.Forms.DockStyle.Fill;
             ReportPage.Focus();
@@ -1893,9 +1891,9 @@ namespace TelveNix
                 Base_Panel.Controls.Remove(g_CurrentView);
             }
            
-            if (!Base_Panel.Controls.Contains((System.Windows.Forms.Control)ReportPage))
+            if (!Base_Panel.Controls.Contains(ReportPage))
             {
-                Base_Panel.Controls.Add((System.Windows.Forms.Control)ReportPage);
+                Base_Panel.Controls.Add(ReportPage);
             }
             ReportPage.Dock = System.Windows.Forms.DockStyle.Fill;
             ReportPage.Focus();
@@ -1991,7 +1989,7 @@ namespace TelveNix
             // Only codes 1 and 2 change the meter picture.
             switch (nModel)
             {
-                case 2:
+                case DeviceData.AB:
                     PANEL_METER_IMAGE.Invoke((EventHandler)(delegate(object p, EventArgs s)
                     {
                         try
@@ -2014,7 +2012,7 @@ namespace TelveNix
                 }
                      }));
                     break;
-                case 1:
+                case DeviceData.XL:
                     PANEL_METER_IMAGE.Invoke((EventHandler)(delegate(object p, EventArgs s)
                     {
                         try
