@@ -82,8 +82,8 @@ namespace Library.Core
         /// when RetrieveSystemInformation fails, which lets the next cycle take the first-time
         /// branch again.
         /// </summary>
-        private int nFirtTimeCounte;
-        private int nToggleCounte;
+        private int nFirstTimeCounter;
+        private int nToggleCounter;
         private DateTime now_MeasData;
         private DateTime now_MeasData_1;
 
@@ -857,9 +857,9 @@ namespace Library.Core
                 // in the same hour bucket as the rate. mins is compared with secs.
                 if (hrs == diff.Hours)
                 {
-                    if (nFirtTimeCounte == 0)
+                    if (nFirstTimeCounter == 0)
                     {
-                        nFirtTimeCounte = 1;
+                        nFirstTimeCounter = 1;
                         now_MeasData = DateTime.Now;
                         now_MeasData_1 = DateTime.Now;
 
@@ -975,7 +975,7 @@ namespace Library.Core
                             // Only a system-information failure sets this error code and re-arms
                             // the first-time measurement path.
                             measErrorCode = ErrorEventArgs.ErrorCode.DATA_NOT_AVAILABLE_ERROR;
-                            nFirtTimeCounte = 0;
+                            nFirstTimeCounter = 0;
                             this.error = true;
                             this.waitingForResponse = false;
                             status = false;
@@ -1148,7 +1148,7 @@ namespace Library.Core
                 case RespId.RESP_260_CAL_LOG_DATA_DO:
                 case RespId.RESP_261_CAL_LOG_DATA_OUR:
                 case RespId.RESP_262_CAL_LOG_DATA_SOUR:
-                case RespId.RESP_263_OPERSTION_LOG_DATA:
+                case RespId.RESP_263_OPERATION_LOG_DATA:
                 case RespId.RESP_264_ERROR_LOG_DATA:
                     break;
 

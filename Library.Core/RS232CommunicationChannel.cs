@@ -661,13 +661,13 @@ namespace Library.Core
         {
             string[] tokens = CurrentData.Split(',');
 
-            string s1 = "";
-            bool b1 = false;
-            bool b2 = false;
+            string strFields = "";
+            bool bLengthValid = false;
+            bool bModeFound = false;
 
             for (int i = 1; i < tokens.Length; i++)
             {
-                s1 += " " + tokens[i];
+                strFields += " " + tokens[i];
             }
 
             
@@ -676,133 +676,133 @@ namespace Library.Core
 
             // Checks run in this order. " MV " does not match an " RMV " field because of the
             // leading space.
-            if (s1.IndexOf(" PH ") >= 0)
+            if (strFields.IndexOf(" PH ") >= 0)
             {
-                b2 = true;
+                bModeFound = true;
                 if (tokens.Length == 20)
                 {
-                    b1 = true;
+                    bLengthValid = true;
                 }
                 else
                 {
-                    b1 = false;
+                    bLengthValid = false;
                 }
 
             }
-            else if (s1.IndexOf(" MV ") >= 0)
+            else if (strFields.IndexOf(" MV ") >= 0)
             {
-                b2 = true;
+                bModeFound = true;
                 if (tokens.Length == 16)
                 {
-                    b1 = true;
+                    bLengthValid = true;
                 }
                 else
                 {
-                    b1 = false;
+                    bLengthValid = false;
                 }
             }
-            else if (s1.IndexOf(" RMV ") >= 0)
+            else if (strFields.IndexOf(" RMV ") >= 0)
             {
-                b2 = true;
+                bModeFound = true;
                 if (tokens.Length == 18)
                 {
-                    b1 = true;
+                    bLengthValid = true;
                 }
                 else
                 {
-                    b1 = false;
+                    bLengthValid = false;
                 }
             }
-            else if (s1.IndexOf(" ISE ") >= 0)
+            else if (strFields.IndexOf(" ISE ") >= 0)
             {
-                b2 = true;
+                bModeFound = true;
                 if (tokens.Length == 20)
                 {
-                    b1 = true;
+                    bLengthValid = true;
                 }
                 else
                 {
-                    b1 = false;
+                    bLengthValid = false;
                 }
             }
-            else if (s1.IndexOf(" COND ") >= 0)
+            else if (strFields.IndexOf(" COND ") >= 0)
             {
-                b2 = true;
+                bModeFound = true;
                 if (tokens.Length == 25)
                 {
-                    b1 = true;
+                    bLengthValid = true;
                 }
                 else
                 {
-                    b1 = false;
+                    bLengthValid = false;
                 }
             }
-            else if (s1.IndexOf(" SALT ") >= 0)
+            else if (strFields.IndexOf(" SALT ") >= 0)
             {
-                b2 = true;
+                bModeFound = true;
                 if (tokens.Length == 24)
                 {
-                    b1 = true;
+                    bLengthValid = true;
                 }
                 else
                 {
-                    b1 = false;
+                    bLengthValid = false;
                 }
             }
-            else if (s1.IndexOf(" TDS ") >= 0)
+            else if (strFields.IndexOf(" TDS ") >= 0)
             {
-                b2 = true;
+                bModeFound = true;
                 if (tokens.Length == 25)
                 {
-                    b1 = true;
+                    bLengthValid = true;
                 }
                 else
                 {
-                    b1 = false;
+                    bLengthValid = false;
                 }
             }
-            else if (s1.IndexOf(" RDO_MGL ") >= 0)
+            else if (strFields.IndexOf(" RDO_MGL ") >= 0)
             {
-                b2 = true;
+                bModeFound = true;
                 if (tokens.Length == 26)
                 {
-                    b1 = true;
+                    bLengthValid = true;
                 }
                 else
                 {
-                    b1 = false;
+                    bLengthValid = false;
                 }
             }
-            else if (s1.IndexOf(" RDO_PERC ") >= 0)
+            else if (strFields.IndexOf(" RDO_PERC ") >= 0)
             {
-                b2 = true;
+                bModeFound = true;
                 if (tokens.Length == 26)
                 {
-                    b1 = true;
+                    bLengthValid = true;
                 }
                 else
                 {
-                    b1 = false;
+                    bLengthValid = false;
                 }
             }
-            else if (s1.IndexOf(" RDO_PPM ") >= 0)
+            else if (strFields.IndexOf(" RDO_PPM ") >= 0)
             {
-                b2 = true;
+                bModeFound = true;
                 if (tokens.Length == 26)
                 {
-                    b1 = true;
+                    bLengthValid = true;
                 }
                 else
                 {
-                    b1 = false;
+                    bLengthValid = false;
                 }
             }
 
 
 
-            IsModeValid = b2;
+            IsModeValid = bModeFound;
 
-            if (b1)
+            if (bLengthValid)
             {
                 return tokens.Length;
             }
@@ -827,7 +827,7 @@ namespace Library.Core
         /// </summary>
         string CheckTimeInterval(string Prev_Data, string CurrentData)
         {
-            string g = CurrentData;
+            string strRecord = CurrentData;
             string[] PrevRecTokens = Prev_Data.Split(',');            
             string[] CurTokens = CurrentData.Split(',');
 
@@ -858,7 +858,7 @@ namespace Library.Core
                 // uncorrected.
                 if (Math.Abs(nTimeDi) > 40) //Data Skipped
                 {
-                    Console.WriteLine("Data Skipped" + g);
+                    Console.WriteLine("Data Skipped" + strRecord);
                     Console.WriteLine("Data Skipped Prev data" + Prev_Data);
                 }
                 else
@@ -870,56 +870,56 @@ namespace Library.Core
                     {
                         {
                             CurTokens[5] = ConvertToStrTime(nPTime + GlobalData.OnlineDataRateToUseOrg, Is12HoursFormat(CurTokens[5]));
-                            g = "";
+                            strRecord = "";
                             for (int i = 0; i < CurTokens.Length; i++)
                             {
-                                g += CurTokens[i] + ",";
+                                strRecord += CurTokens[i] + ",";
                             }
-                            g = g.TrimEnd(',');
+                            strRecord = strRecord.TrimEnd(',');
 
-                            long s1 = (nTimeDi - GlobalData.OnlineDataRateToUse);
+                            long nExcess = (nTimeDi - GlobalData.OnlineDataRateToUse);
                             // The working rate is never lowered below 2 here.
-                            if (s1 > 2 && GlobalData.OnlineDataRateToUse>2)
+                            if (nExcess > 2 && GlobalData.OnlineDataRateToUse>2)
                             {
                                 GlobalData.OnlineDataRateToUse -= 1;
                             }
-                            Console.WriteLine("Timer Diff Corrected" + g);
+                            Console.WriteLine("Timer Diff Corrected" + strRecord);
                         }
                     }
                     else if (nTimeDi < GlobalData.OnlineDataRateToUseOrg && GlobalData.OnlineDataRateToUseOrg == GlobalData.OnlineDataRateToUse)
                     {
                         {
                             CurTokens[5] = ConvertToStrTime(nPTime + GlobalData.OnlineDataRateToUseOrg, Is12HoursFormat(CurTokens[5]));
-                            g = "";
+                            strRecord = "";
                             for (int i = 0; i < CurTokens.Length; i++)
                             {
-                                g += CurTokens[i] + ",";
+                                strRecord += CurTokens[i] + ",";
                             }
-                            g = g.TrimEnd(',');
+                            strRecord = strRecord.TrimEnd(',');
 
                             
 
-                            long s2 = (GlobalData.OnlineDataRateToUse-nTimeDi);
-                            if (s2 > 2)
+                            long nShortfall = (GlobalData.OnlineDataRateToUse-nTimeDi);
+                            if (nShortfall > 2)
                             {
                                 GlobalData.OnlineDataRateToUse += 1;
                             }
 
-                            Console.WriteLine("Timer Diff Corrected" + g);
+                            Console.WriteLine("Timer Diff Corrected" + strRecord);
                         }
                     }
                     else if (GlobalData.OnlineDataRateToUseOrg > GlobalData.OnlineDataRateToUse)
                     {
                         CurTokens[5] = ConvertToStrTime(nPTime + GlobalData.OnlineDataRateToUseOrg, Is12HoursFormat(CurTokens[5]));
-                        g = "";
+                        strRecord = "";
                         for (int i = 0; i < CurTokens.Length; i++)
                         {
-                            g += CurTokens[i] + ",";
+                            strRecord += CurTokens[i] + ",";
                         }
-                        g = g.TrimEnd(',');
+                        strRecord = strRecord.TrimEnd(',');
 
                     
-                        Console.WriteLine("Timer Diff Corrected" + g);
+                        Console.WriteLine("Timer Diff Corrected" + strRecord);
 
                         nTimeDi = Math.Abs(nCTime - nPTime);
                         if (nTimeDi <= 3)
@@ -930,14 +930,14 @@ namespace Library.Core
                     else if (GlobalData.OnlineDataRateToUseOrg < GlobalData.OnlineDataRateToUse)
                     {
                         CurTokens[5] = ConvertToStrTime(nPTime + GlobalData.OnlineDataRateToUseOrg, Is12HoursFormat(CurTokens[5]));
-                        g = "";
+                        strRecord = "";
                         for (int i = 0; i < CurTokens.Length; i++)
                         {
-                            g += CurTokens[i] + ",";
+                            strRecord += CurTokens[i] + ",";
                         }
-                        g = g.TrimEnd(',');
+                        strRecord = strRecord.TrimEnd(',');
                       
-                        Console.WriteLine("Timer Diff Corrected" + g);
+                        Console.WriteLine("Timer Diff Corrected" + strRecord);
 
                         nTimeDi = Math.Abs(nCTime - nPTime);
                         if (nTimeDi <= 4 && GlobalData.OnlineDataRateToUse > 2)
@@ -948,7 +948,7 @@ namespace Library.Core
                 }
             }
 
-            return(g);
+            return(strRecord);
         }
 
 
@@ -958,7 +958,7 @@ namespace Library.Core
         /// </summary>
         string ReGenTimeInterval(string Prev_Data)
         {
-            string g = Prev_Data;
+            string strRecord = Prev_Data;
 
             string[] PrevRecTokens = Prev_Data.Split(',');
             string PTime_Data = PrevRecTokens[5];
@@ -968,14 +968,14 @@ namespace Library.Core
             PrevRecTokens[5] = ConvertToStrTime(nPTime + GlobalData.OnlineDataRateToUseOrg, Is12HoursFormat(PrevRecTokens[5]));
 
 
-            g = "";
+            strRecord = "";
             for (int i = 0; i < PrevRecTokens.Length; i++)
             {
-                g += PrevRecTokens[i] + ",";
+                strRecord += PrevRecTokens[i] + ",";
             }
-            g = g.TrimEnd(',');
+            strRecord = strRecord.TrimEnd(',');
 
-            return (g);
+            return (strRecord);
         }
 
 
@@ -1066,30 +1066,28 @@ namespace Library.Core
                     }
                 }
 
+                string strVSec = "";
                 string strVMin = "";
-                string strVHour = "";
 
-                // The first padded field holds seconds and the second holds minutes, despite the
-                // variable names.
                 if (nSec1 < 10)
                 {
-                    strVMin = "0" + nSec1;
+                    strVSec = "0" + nSec1;
                 }
                 else
                 {
-                    strVMin += nSec1;
+                    strVSec += nSec1;
                 }
 
                 if (nMin2 < 10)
                 {
-                    strVHour = "0" + nMin2;
+                    strVMin = "0" + nMin2;
                 }
                 else
                 {
-                    strVHour += nMin2;
+                    strVMin += nMin2;
                 }
 
-                s = (Hour + ":" + strVHour + ":" + strVMin + " " + strF);
+                s = (Hour + ":" + strVMin + ":" + strVSec + " " + strF);
 
                 #endregion
             }
@@ -1097,27 +1095,27 @@ namespace Library.Core
             {
                 #region "24 Hour Format"
 
+                string strVSec = "";
                 string strVMin = "";
-                string strVHour = "";
 
                 if (nSec1 < 10)
                 {
-                    strVMin = "0" + nSec1;
+                    strVSec = "0" + nSec1;
                 }
                 else
                 {
-                    strVMin += nSec1;
+                    strVSec += nSec1;
                 }
 
                 if (nMin2 < 10)
                 {
-                    strVHour = "0" + nMin2;
+                    strVMin = "0" + nMin2;
                 }
                 else
                 {
-                    strVHour += nMin2;
+                    strVMin += nMin2;
                 }
-                s = (nHour + ":" + strVHour + ":" + strVMin + " " + strF);
+                s = (nHour + ":" + strVMin + ":" + strVSec + " " + strF);
 
                 #endregion
             }

@@ -36,7 +36,7 @@ namespace Library.Core
         public const int RESP_260_CAL_LOG_DATA_DO = 260;
         public const int RESP_261_CAL_LOG_DATA_OUR = 261;
         public const int RESP_262_CAL_LOG_DATA_SOUR = 262;
-        public const int RESP_263_OPERSTION_LOG_DATA = 263;
+        public const int RESP_263_OPERATION_LOG_DATA = 263;
         public const int RESP_264_ERROR_LOG_DATA = 264;
         public const int RESP_265_DISPLAY_MEASCHAN = 265;
     }
