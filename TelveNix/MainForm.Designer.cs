@@ -21,7 +21,7 @@ namespace TelveNix
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
             this.TOP_BUTTON_PANEL = new System.Windows.Forms.Panel();
             this.BUTTON_HELP = new System.Windows.Forms.Button();
-            this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING = new System.Windows.Forms.Button();
+            this.BUTTON_ABOUT = new System.Windows.Forms.Button();
             this.BUTTON_UPDATE_RATE = new System.Windows.Forms.Button();
             this.button2 = new System.Windows.Forms.Button();
             this.panel2 = new System.Windows.Forms.Panel();
@@ -70,7 +70,7 @@ namespace TelveNix
             | System.Windows.Forms.AnchorStyles.Right)));
             this.TOP_BUTTON_PANEL.BackColor = System.Drawing.Color.CadetBlue;
             this.TOP_BUTTON_PANEL.Controls.Add(this.BUTTON_HELP);
-            this.TOP_BUTTON_PANEL.Controls.Add(this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING);
+            this.TOP_BUTTON_PANEL.Controls.Add(this.BUTTON_ABOUT);
             this.TOP_BUTTON_PANEL.Controls.Add(this.BUTTON_UPDATE_RATE);
             this.TOP_BUTTON_PANEL.Controls.Add(this.button2);
             this.TOP_BUTTON_PANEL.Location = new System.Drawing.Point(166, -6);
@@ -91,17 +91,17 @@ namespace TelveNix
             this.BUTTON_HELP.UseVisualStyleBackColor = false;
             this.BUTTON_HELP.Click += new System.EventHandler(this.BUTTON_HELP_Click);
             // 
-            // BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING
+            // BUTTON_ABOUT
             // 
-            this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
-            this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING.Location = new System.Drawing.Point(895, 14);
-            this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING.Name = "BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING";
-            this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING.Size = new System.Drawing.Size(189, 24);
-            this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING.TabIndex = 5;
-            this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING.Text = "About ";
-            this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING.UseVisualStyleBackColor = false;
-            this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING.Click += new System.EventHandler(this.BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING_Click);
+            this.BUTTON_ABOUT.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+            this.BUTTON_ABOUT.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.BUTTON_ABOUT.Location = new System.Drawing.Point(895, 14);
+            this.BUTTON_ABOUT.Name = "BUTTON_ABOUT";
+            this.BUTTON_ABOUT.Size = new System.Drawing.Size(189, 24);
+            this.BUTTON_ABOUT.TabIndex = 5;
+            this.BUTTON_ABOUT.Text = "About ";
+            this.BUTTON_ABOUT.UseVisualStyleBackColor = false;
+            this.BUTTON_ABOUT.Click += new System.EventHandler(this.BUTTON_ABOUT_Click);
             // 
             // BUTTON_UPDATE_RATE
             // 
@@ -526,7 +526,7 @@ namespace TelveNix
         private System.Windows.Forms.Button button2;
         private System.Windows.Forms.Button BUTTON_UPDATE_RATE;
         private System.Windows.Forms.Button BUTTON_HELP;
-        private System.Windows.Forms.Button BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING;
+        private System.Windows.Forms.Button BUTTON_ABOUT;
         private System.Windows.Forms.Panel ReportMenu_Panel;
         private System.Windows.Forms.GroupBox Group_Box_ReportMenu;
         private System.Windows.Forms.RadioButton LiveData;

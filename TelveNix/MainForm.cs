@@ -1939,10 +1939,9 @@ namespace TelveNix
         }
 
         /// <summary>
-        /// Although named for saving settings, this button is labelled About in the designer and
-        /// shows the About dialog with the revision.
+        /// Shows the About dialog with the revision.
         /// </summary>
-        private void BUTTON_TOP_PANEL_SAVE_CURRENT_SETTING_Click(object sender, EventArgs e)
+        private void BUTTON_ABOUT_Click(object sender, EventArgs e)
         {
             AboutDialog a = new AboutDialog();
             a.label4.Text = ": Rev " + SW_REV;

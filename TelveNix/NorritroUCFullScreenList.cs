@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace TelveNix
 {
-    // Full-screen tables of one channel each. MainForm creates and hides them; no job shows them.
+    // Full-screen tables of one channel each. MainForm creates and hides them; nothing shows them.
     public class NorritroUCFullScreenListCH1 : UserControl
     {
         public NorritroUCFullScreenListCH1(MainForm parent) { }
